@@ -193,7 +193,7 @@ public class LuckyDraw_3:MonoBehaviour
 
 		m_Gold.text = playerArchive.m_PlayerData.PlayGoldNum.ToString();
 
-		GameTableManager tables = Config.I.GameTables;
+		Tables tables = Config.I.GameTables;
 		Archive.I.GetArchive<LoginTimeArchive>();
 
 		//获取打开宝箱次数
@@ -260,7 +260,7 @@ public class LuckyDraw_3:MonoBehaviour
 			Destroy(Models[i].gameObject);
 		}
 
-		GameTableManager tables = Config.I.GameTables;
+		Tables tables = Config.I.GameTables;
 		//现获取archive存档
 		var playerArchive = Archive.I.GetArchive<PlayerArchive>();
 
@@ -301,7 +301,7 @@ public class LuckyDraw_3:MonoBehaviour
 		Show();
 		//现获取archive存档
 		var playerArchive = Archive.I.GetArchive<PlayerArchive>();
-		GameTableManager tables = Config.I.GameTables;
+		Tables tables = Config.I.GameTables;
 		//获取打开宝箱次数
 		int PurchasePirce = 0;
 
@@ -354,7 +354,7 @@ public class LuckyDraw_3:MonoBehaviour
 		// ChanceMin..ChanceMax range contains it, so overlapping rows can add more than three
 		// prizes to ShowUI.
 		List<int> RandomNum = new List<int>();
-		GameTableManager tables = Config.I.GameTables;
+		Tables tables = Config.I.GameTables;
 		//现获取archive存档
 		var playerArchive = Archive.I.GetArchive<PlayerArchive>();
 
@@ -439,7 +439,7 @@ public class LuckyDraw_3:MonoBehaviour
 	/// </summary>
 	public void Show()
 	{
-		GameTableManager tables = Config.I.GameTables;
+		Tables tables = Config.I.GameTables;
 		var list = Assett.I.GetAsset<PrefabAsset>("PrefabAsset");
 
 		//显示那些边框

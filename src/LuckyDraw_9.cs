@@ -322,7 +322,7 @@ public class LuckyDraw_9 : MonoBehaviour
     public void Lucky(ItemData id)
     {
         var playerArchive = Archive.I.GetArchive<PlayerArchive>();
-        GameTableManager tables = Config.I.GameTables;
+        Tables tables = Config.I.GameTables;
 
         //随机出数
         int num = Random.Range(1, 10001);
@@ -397,7 +397,7 @@ public class LuckyDraw_9 : MonoBehaviour
     /// </summary>
     public void Show(ItemData id)
     {
-        GameTableManager tables = Config.I.GameTables;
+        Tables tables = Config.I.GameTables;
         var list = Assett.I.GetAsset<PrefabAsset>("PrefabAsset");
 		
         //显示那些边框

@@ -4,15 +4,6 @@ using UnityEngine;
 namespace BDFramework
 {
     /// <summary>
-    /// None is 0, so a prop whose mPropType is never assigned reads as None.
-    /// </summary>
-    public enum PropType
-    {
-        None = 0,    //全部
-        Potion = 1,  //药水
-    }
-
-    /// <summary>
     /// Base for props. Subclasses implement spawning between two points, movement, the reaction to
     /// a hit from an AI, and removal. Id and BuffTime are plain fields with no checks.
     /// </summary>

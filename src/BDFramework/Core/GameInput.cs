@@ -7,7 +7,6 @@ using BDFramework;
 using BDFramework.UIFramework;
 using FightGame;
 using BDFramework.Asset;
-using BDFramework.UI;
 using DG.Tweening;
 using UnityEngine.UI;
 using FightGame.VelsaRia;

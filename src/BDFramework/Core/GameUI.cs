@@ -8,7 +8,6 @@ using UnityEngine.Events;
 using BDFramework;
 using BDFramework.Asset;
 using BDFramework.UIFramework;
-using BDFramework.UI;
 using FightGame;
 
 namespace BDFramework.Core

@@ -589,7 +589,7 @@ namespace FightGame.AI
                 {
                     CurStageStartTime = 0;
                     
-                    if (GameState.kuozhangState == GameState.KuozhangState.Normail)
+                    if (GameState.kuozhangState == CameraKuozhangState.NONE)
                     {
                         OneProp(true);
                         OneProp(false);
@@ -691,7 +691,7 @@ namespace FightGame.AI
             if (CurTime - LastTime > SpownAiDua)
             {
                 CurTime = 0;
-                if (GameState.kuozhangState == GameState.KuozhangState.Normail)
+                if (GameState.kuozhangState == CameraKuozhangState.NONE)
                 {
                     CommonCreat();
                 }
@@ -704,7 +704,7 @@ namespace FightGame.AI
             if (CurChaoCreat - LastChaoCreat > DuationChao)
             {
                 CurChaoCreat = 0;
-                if (GameState.kuozhangState == GameState.KuozhangState.Normail)
+                if (GameState.kuozhangState == CameraKuozhangState.NONE)
                 {
                     ChongchaoCreat();
                     BDFramework.Sound.I.PlaySound("Insecttide");

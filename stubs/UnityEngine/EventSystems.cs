@@ -1,0 +1,188 @@
+// Part of the stand-in for the Unity engine (this project's own code, not Unity's): UnityEngine.EventSystems (UI behaviour base, pointer events and their dispatch).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.EventSystems
+{
+    /// <summary>Base of the UI components.</summary>
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void OnEnable()
+        {
+        }
+
+        protected virtual void OnDisable()
+        {
+        }
+
+        /// <summary>Enabled and on an object active in the hierarchy.</summary>
+        public virtual bool IsActive()
+        {
+            return enabled && gameObject.activeInHierarchy;
+        }
+    }
+
+    public interface IEventSystemHandler
+    {
+    }
+
+    public interface IPointerDownHandler : IEventSystemHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IPointerUpHandler : IEventSystemHandler
+    {
+        void OnPointerUp(PointerEventData eventData);
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    /// <summary>The scene's event system; the host delivers pointer events (there is no raycasting UI here).</summary>
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current { get; set; }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            if (current == null)
+                current = this;
+        }
+
+        protected override void OnDisable()
+        {
+            if (ReferenceEquals(current, this))
+                current = null;
+            base.OnDisable();
+        }
+    }
+
+    public abstract class AbstractEventData
+    {
+        protected bool m_Used;
+
+        public virtual bool used { get { return m_Used; } }
+
+        public virtual void Use()
+        {
+            m_Used = true;
+        }
+
+        public virtual void Reset()
+        {
+            m_Used = false;
+        }
+    }
+
+    public class BaseEventData : AbstractEventData
+    {
+        public BaseEventData(EventSystem eventSystem)
+        {
+            currentEventSystem = eventSystem;
+        }
+
+        public EventSystem currentEventSystem { get; private set; }
+
+        public GameObject selectedObject { get; set; }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton
+        {
+            Left = 0,
+            Right = 1,
+            Middle = 2
+        }
+
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        {
+            button = InputButton.Left;
+            clickCount = 1;
+        }
+
+        public int pointerId { get; set; }
+        /// <summary>Screen position in pixels (origin bottom left).</summary>
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+        public Vector2 pressPosition { get; set; }
+        public InputButton button { get; set; }
+        public int clickCount { get; set; }
+        public bool eligibleForClick { get; set; }
+        public GameObject pointerPress { get; set; }
+    }
+
+    /// <summary>Sends an event to the handlers of one GameObject (its enabled components on an active object).</summary>
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+
+        public static EventFunction<IPointerDownHandler> pointerDownHandler
+        {
+            get { return (h, e) => h.OnPointerDown(ValidateEventData<PointerEventData>(e)); }
+        }
+
+        public static EventFunction<IPointerUpHandler> pointerUpHandler
+        {
+            get { return (h, e) => h.OnPointerUp(ValidateEventData<PointerEventData>(e)); }
+        }
+
+        public static EventFunction<IPointerClickHandler> pointerClickHandler
+        {
+            get { return (h, e) => h.OnPointerClick(ValidateEventData<PointerEventData>(e)); }
+        }
+
+        public static T ValidateEventData<T>(BaseEventData data) where T : class
+        {
+            T t = data as T;
+            if (t == null)
+                throw new ArgumentException("Invalid type: " + (data == null ? "null" : data.GetType().Name) + " passed to event expecting " + typeof(T).Name);
+            return t;
+        }
+
+        /// <summary>
+        /// Calls functor on every handler of type T on target (components that are enabled, on an
+        /// object active in the hierarchy). An exception in a handler is logged and the others still
+        /// run. Returns whether any handler was found.
+        /// </summary>
+        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            if (target == null || !target.activeInHierarchy)
+                return false;
+            List<T> handlers = new List<T>();
+            foreach (MonoBehaviour mb in target.transform.GetComponents<MonoBehaviour>())
+            {
+                if (mb != null && mb.enabled && mb is T h)
+                    handlers.Add(h);
+            }
+            foreach (T h in handlers)
+            {
+                try
+                {
+                    functor(h, eventData);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+            return handlers.Count > 0;
+        }
+
+        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+        {
+            if (go == null || !go.activeInHierarchy)
+                return false;
+            foreach (MonoBehaviour mb in go.transform.GetComponents<MonoBehaviour>())
+            {
+                if (mb != null && mb.enabled && mb is T)
+                    return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,75 @@
+// Part of the stand-in for the Unity engine (this project's own code, not Unity's): UnityEngine.Time.
+// The clock advances only when the host runs a frame (EngineHost.Frame(dt)); scaled time follows timeScale.
+using System;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double s_Time;           // scaled time at the start of this frame
+        internal static double s_UnscaledTime;
+        internal static double s_FixedTime;
+        internal static float s_DeltaTime;
+        internal static float s_UnscaledDeltaTime;
+        internal static int s_FrameCount;
+        internal static bool s_InFixedStep;
+        static float s_TimeScale = 1f;
+        static float s_FixedDeltaTime = 0.02f;
+
+        /// <summary>Scaled seconds since the last frame (fixedDeltaTime inside FixedUpdate).</summary>
+        public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
+        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
+        /// <summary>Scaled seconds since the start (the fixed-step time inside FixedUpdate).</summary>
+        public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
+        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
+        public static float fixedTime { get { return (float)s_FixedTime; } }
+        public static float fixedUnscaledDeltaTime { get { return s_FixedDeltaTime; } }
+        public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
+        internal static double s_LevelLoadTime;
+
+        public static float fixedDeltaTime
+        {
+            get { return s_FixedDeltaTime; }
+            set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
+        }
+
+        public static float timeScale
+        {
+            get { return s_TimeScale; }
+            set
+            {
+                if (value < 0f || float.IsNaN(value))
+                {
+                    Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100.");
+                    return;
+                }
+                s_TimeScale = value;
+            }
+        }
+
+        public static int frameCount { get { return s_FrameCount; } }
+
+        /// <summary>Unscaled seconds of the host's clock (the sum of the frame steps).</summary>
+        public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
+
+        internal static void BeginFrame(float dt)
+        {
+            if (dt < 0f || float.IsNaN(dt)) dt = 0f;
+            s_FrameCount++;
+            s_UnscaledDeltaTime = dt;
+            s_DeltaTime = dt * s_TimeScale;
+            s_Time += s_DeltaTime;
+            s_UnscaledTime += dt;
+        }
+
+        internal static void Reset()
+        {
+            s_Time = s_UnscaledTime = s_FixedTime = s_LevelLoadTime = 0;
+            s_DeltaTime = s_UnscaledDeltaTime = 0f;
+            s_FrameCount = 0;
+            s_InFixedStep = false;
+            s_TimeScale = 1f;
+            s_FixedDeltaTime = 0.02f;
+        }
+    }
+}
