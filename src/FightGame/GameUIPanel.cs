@@ -139,9 +139,8 @@ namespace FightGame
             {
                 SetDropdown.transform.Find("Sound").gameObject.SetActive(true);
                 SetDropdown.transform.Find("Vibration").gameObject.SetActive(true);
-                // Uses the sound flag cached by RefreshUI, while vibration is read directly from
-                // the save, so a sound toggle made after the last refresh is not shown here.
-                if (IsOpenSound)
+                // Both marks are read directly from the save.
+                if (PA.m_PlayerData.PlayerSetSound)
                 {
                     SetDropdown.transform.Find("Sound").Find("No").gameObject.SetActive(true);
                 }
@@ -166,6 +165,7 @@ namespace FightGame
             // Flips the saved setting; the "No" mark is shown when the new value is true.
             bool openNo = !PA.m_PlayerData.PlayerSetSound;
             PA.m_PlayerData.PlayerSetSound = openNo;
+            Sound.I.MuteGameSound(openNo);
             if (openNo)
             {
                 SetDropdown.transform.Find("Sound").Find("No").gameObject.SetActive(true);

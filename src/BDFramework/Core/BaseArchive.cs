@@ -46,8 +46,8 @@ namespace BDFramework.Core
             if (!string.IsNullOrEmpty(s))
             {
                 // m_SaveFile holds the JSON text as a string value, so ToJson returns it as a
-                // quoted literal. The copy below keeps everything except the first and last
-                // characters.
+                // quoted, escaped literal. The copy below keeps everything except the first and
+                // last characters, and the escapes are undone before writing.
                 char[] array2 = s.ToCharArray();
                 // This is two shorter than the source. For example, a 10-character string yields 8
                 // characters.
@@ -65,7 +65,7 @@ namespace BDFramework.Core
                 {
                     stringBuilder2.Append(a);
                 }
-                str = stringBuilder2.ToString();
+                str = System.Text.RegularExpressions.Regex.Unescape(stringBuilder2.ToString());
                 // Replaces the whole file on every save.
                 File.WriteAllText(json, str, Encoding.UTF8);
                 BDLog.Log(BDLog.Tag_Main, "存档写入数据成功");
