@@ -421,8 +421,8 @@ public class choujiang : MonoBehaviour {
     /// args must hold the item object, its table row and its sprite list, in that order.
     /// </summary>
     public void MonInnt(params object[] args) {
-        rtf = GetComponent<RectTransform>();
         Gb = (GameObject)args[0];
+        rtf = Gb.GetComponent<RectTransform>();
         sdm = (FightGame.VelsaRia.saidaoitem)args[1];
         Fang = Gb.GetComponent<InsMove>();
         Fang.Animations = (List<EnemySprite>)args[2];
