@@ -104,6 +104,7 @@ namespace Player
                     else if (c is Slider s) parts.Add("slider " + s.value.ToString("0.00"));
                     else if (c is Button b) parts.Add(b.enabled ? "button" : "button (disabled)");
                     else if (c is Reporter r && !string.IsNullOrEmpty(r.LastDrawn)) parts.Add("log viewer:\n" + r.LastDrawn);
+                    else if (c is Collider2D && c.transform is RectTransform rt) parts.Add("collider at (" + rt.anchoredPosition.x.ToString("0.0") + ", " + rt.anchoredPosition.y.ToString("0.0") + ") layer " + LayerMask.LayerToName(go.layer));
                 }
                 if (parts.Count > 0) sb.AppendLine(PathOf(go.transform) + "  " + string.Join("  ", parts));
             }

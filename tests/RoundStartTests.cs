@@ -44,6 +44,9 @@ namespace Tests
             Assert.NotNull(Host.Find(Hud));
             Assert.Equal(GameEnum.START_GAME, GameState.State);
             Assert.Equal(4, StageAIMgr.I.CurPlayerLv);
+            // the start level reaches the HUD heads and the saved level
+            Assert.Equal(4, Archive.I.GetArchive<PlayerArchive>().m_PlayerData.PlayerLevel);
+            Assert.Equal("4(Clone)", Host.Find(Hud + "/LeftHead").GetComponent<UnityEngine.UI.Image>().sprite.name);
             Assert.NotNull(StageAIMgr.I.mPlayer);
         }
 

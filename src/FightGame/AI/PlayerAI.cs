@@ -228,6 +228,7 @@ namespace FightGame.AI
 			{
 				case BDFramework.PropType.ReLife:
 					Life = 3;
+					Fang.ReduceLife(0);
 					BDFramework.BDLog.Log(BDFramework.BDLog.Tag_Battle, "角色吃恢复生命道具：" + Life.ToString());
 					break;
 				case BDFramework.PropType.DoubleScore:
@@ -361,8 +362,9 @@ namespace FightGame.AI
 		//角色吃到虫子
 		public void ChiChongzi(EnemyAI e)
 		{
-			Exp += e.Exp;
-			StageMgr.I.playerExpChange(e.Exp, Exp);
+			int gain = StageAIMgr.I.DoubelProp ? e.Exp * 2 : e.Exp;
+			Exp += gain;
+			StageMgr.I.playerExpChange(gain, Exp);
 
 			// 12 is the top level; at level 12 no upgrade lookup is done.
 			if (level < 12)
@@ -374,13 +376,6 @@ namespace FightGame.AI
 				int leveluprequire = newSaidao.Leveluprequire;
 				if (Exp >= leveluprequire)
 				{
-					// With the double prop active, this meal's experience counts twice, but only
-					// when it also triggers a level-up.
-					if (StageAIMgr.I.DoubelProp)
-					{
-						Exp += e.Exp;
-					}
-
 					level++;
 					StageMgr.I.playerLvChange(level);
 					UpLevel(level, newSaidao);

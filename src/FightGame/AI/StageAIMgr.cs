@@ -247,6 +247,7 @@ namespace FightGame.AI
 
         public void ChiCombo()
         {
+            ComboChi = 0;
             StartComboChiBol = true;
             CurComboTime = LastComboTime = 0;
         }
@@ -622,12 +623,12 @@ namespace FightGame.AI
                     CurChangeTime = 0;
                     ChangeProp = false;
                     // Scans rows from last to first and restores the first whose Leveluprequire
-                    // the player's Exp strictly exceeds, so the table must be ordered by rising
+                    // the player's Exp reaches, so the table must be ordered by rising
                     // requirement; if none qualifies the player keeps the forced form.
                     for(int i= BDFramework.Config.I.GameTables.TbSaiDao.DataList.Count-1;i>=0;i--)
                     {
                         var o= BDFramework.Config.I.GameTables.TbSaiDao.DataList[i];
-                        if (mPlayer.Exp > o.Leveluprequire)
+                        if (mPlayer.Exp >= o.Leveluprequire)
                         {
                             mPlayer.level = o.Id;
                             mPlayer.UpLevel(mPlayer.level, o);
@@ -656,18 +657,15 @@ namespace FightGame.AI
         {
             if (StartCreatAIBol)
             {
-                // CurChongChaoTime counts the gap between rushes and also the length of a rush.
+                // CurChongChaoTime counts the gap between rushes; CurZhixuChong the length of a rush.
                 CurTime += Time.deltaTime;
                 CurChongChaoTime += Time.deltaTime;
                 OneComon();
                 if (StartChongchaoBol)
                 {
-                    // Added a second time during a rush, so the rush clock runs at double speed
-                    // here.
-                    CurChongChaoTime += Time.deltaTime;
-                    // LastZhixuChong is zero, so the rush ends once CurChongChaoTime exceeds 5,
-                    // which at double speed is about 2.5 real seconds.
-                    if (CurChongChaoTime-LastZhixuChong > ZhixuChong)
+                    CurZhixuChong += Time.deltaTime;
+                    // The rush ends once CurZhixuChong exceeds 5 seconds.
+                    if (CurZhixuChong-LastZhixuChong > ZhixuChong)
                     {
                         StartChongchaoBol = false;
                     }
