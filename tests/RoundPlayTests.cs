@@ -39,7 +39,7 @@ namespace Tests
         const int LevelTwelve = 127;
 
         /// <summary>Keeps the player out of the lanes, so it meets only what a test puts on it.</summary>
-        static void KeepAway() => Player.rtf.anchoredPosition3D = new Vector3(0, 1000, 0);
+        internal static void KeepAway() => Player.rtf.anchoredPosition3D = new Vector3(0, 1000, 0);
 
         static PropAI Prop(PropType type)
         {
@@ -61,7 +61,7 @@ namespace Tests
             Host.Wait(0.05f);
         }
 
-        static EnemyAI Enemy(System.Func<EnemyAI, bool> which)
+        internal static EnemyAI Enemy(System.Func<EnemyAI, bool> which)
         {
             for (int i = 0; i < 10; i++)
             {

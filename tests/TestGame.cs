@@ -20,6 +20,12 @@ namespace Tests
         public static string BootToMenu(string saveDir = null)
         {
             saveDir ??= NewSaveDir();
+            // a fresh process starts with the game's static state at its defaults
+            FightGame.GameState.State = default;
+            FightGame.GameState.m_ClickUI = default;
+            FightGame.GameState.kuozhangState = default;
+            FightGame.GameState.reLifeByVideo = default;
+            Gameing.IsPause = false;
             Random.InitState(1);
             Host.Boot(saveDir);
             Host.Wait(5);

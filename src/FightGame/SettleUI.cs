@@ -146,7 +146,7 @@ namespace FightGame
             int getScoreTemp;
 
             //获得数据
-
+            RankData.Clear();
             for (int i = 0; i < 5; i++)
             {
                 RankData.Add(RA.m_RankAiList.RankList[i]);
