@@ -53,10 +53,11 @@ ZERO3 = (0.0, 0.0, 0.0)
 # Tables nothing in the game reads: empty (count 0).
 AI, GOOD, SCENE, PLAYERATT, LEVEL = [], [], [], [], []
 
-# TbStage: GameConfig.Init calls Get(i) for i = 0..Count-1, a new save is on stage 0.
-STAGE = [dict(Id=0, Name="Stage0", Scenename="Game_01", Spownainum=5, Propitem="", Stagewin=0,
-              Stagelose=0, Pointwin=0, Xpwin=0, Boxkeyget=0, AIList=[], Lifemod=0,
-              Liferegenmod=0, Attackmod=0)]
+# TbStage: GameConfig.Init calls Get(i) for i = 0..Count-1, a new save is on stage 0; a won stage
+# 0 (UpdateNextStage(true)) makes stage 1 current.
+STAGE = [dict(Id=i, Name="Stage%d" % i, Scenename="Game_0%d" % (i + 1), Spownainum=5 + i,
+              Propitem="", Stagewin=0, Stagelose=0, Pointwin=0, Xpwin=0, Boxkeyget=0, AIList=[],
+              Lifemod=0, Liferegenmod=0, Attackmod=0) for i in range(2)]
 
 # TbSystermSet (one row): camera z at level 5 and 9 (must be < 210, 02 < 01 < start z),
 # shake on life loss. Same as the code's own fallbacks.
@@ -108,12 +109,12 @@ RANK = [dict(Rank=i + 1, Score=s) for i, s in enumerate(
     [500000000, 400000000, 300000000, 200000000, 100000000, 1000, 600, 300, 100] + [0] * 6)]
 
 # TbEffect: only GameEffect.Play reads the rows, and nothing calls it; a Prefabname missing from
-# PrefabAsset is only logged. Dua = lifetime in seconds.
+# PrefabAsset is only logged. Worldorlocal 0 = world position, Dua = lifetime in seconds.
 EFFECT = [
     dict(Id=1, Prefabname="Eff_Eat", Worldorlocal=1, Pos=ZERO3, Qua=ZERO3, Scale=(1.0,) * 3,
          Loop=0, Dua=1.0),
-    dict(Id=2, Prefabname="Eff_Upgrade", Worldorlocal=1, Pos=ZERO3, Qua=ZERO3, Scale=(1.0,) * 3,
-         Loop=0, Dua=1.0),
+    dict(Id=2, Prefabname="Eff_Upgrade", Worldorlocal=0, Pos=(0.0, 2.0, 0.0), Qua=(0.0, 0.0, 90.0),
+         Scale=(2.0,) * 3, Loop=0, Dua=2.0),
 ]
 
 # TbSaiDao: creature level k = 1..12 in file order. Height > 0 and below the field height;

@@ -215,7 +215,7 @@ namespace BDFramework.Core
         public void ExcuteSecondEvent(BDTimer B)
         {
             if (B.mParamType == ParamType.Have)
-                B.SecondPaEvent(B.parameters);
+                B.SecondPaEvent(B.parameter);
             else
                 B.SecondEvent();
         }
