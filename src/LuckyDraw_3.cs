@@ -95,8 +95,7 @@ public class LuckyDraw_3:MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Timing starts when the component becomes active and is never reset here, so the next
-		// button stays visible once 5 seconds have passed.
+		// Timing restarts with each RefreshUI, so the next button shows 5 seconds after opening.
 		time += Time.deltaTime;
 		if (time >= 5f)
 		{
@@ -159,6 +158,7 @@ public class LuckyDraw_3:MonoBehaviour
 	public void RefreshUI()
 	{
 		ClickTime = 0;
+		time = 0;
 		IsClick = false;
 		GO = new List<GameObject>();
 		//下一关

@@ -237,6 +237,16 @@ namespace FightGame
             UI.I.CloseUI(UIName.GameUIPanel);
         }
 
+        public void OpenShop()
+        {
+            Sound.I.PlaySound("button");
+            GameState.m_ClickUI = ClickUI.CLICK;
+            //打开商店界面
+            UI.I.ShowUI(UIName.ShopUI);
+            //关闭自己
+            UI.I.CloseUI(UIName.GameUIPanel);
+        }
+
         #endregion
     }
 }

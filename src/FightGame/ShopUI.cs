@@ -595,6 +595,7 @@ namespace FightGame
                                 if (Archive.I.GetArchive<LoginTimeArchive>().m_LoginTimeData.IsSpanZeroHourInThisLogin)
                                 {
                                     Player.m_PlayerData.PlayerLuckCount = 1;
+                                    Archive.I.GetArchive<LoginTimeArchive>().m_LoginTimeData.IsSpanZeroHourInThisLogin = false;
                                 }
                                 // Clamps the counter to the row count, so extra draws keep paying
                                 // the last row's price. With 5 rows and a counter of 8, the
