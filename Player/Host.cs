@@ -47,7 +47,7 @@ namespace Player
             Child(root, "AdManager").AddComponent<Assets.MelneTec.AdManager>();
         }
 
-        internal static GameObject Child(GameObject parent, string name)
+        public static GameObject Child(GameObject parent, string name)
         {
             var go = new GameObject(name);
             go.transform.SetParent(parent.transform, false);
@@ -59,7 +59,19 @@ namespace Player
         public static GameObject Find(string path) =>
             EngineHost.AllGameObjects.FirstOrDefault(g => g.activeInHierarchy && PathOf(g.transform) == path);
 
-        public static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        /// <summary>The object's path from its root; a name repeated among siblings gets "#n" (n-th repeat).</summary>
+        public static string PathOf(Transform t)
+        {
+            string name = t.name;
+            if (t.parent != null)
+            {
+                int n = 0;
+                for (int i = 0; i < t.parent.childCount && t.parent.GetChild(i) != t; i++)
+                    if (t.parent.GetChild(i).name == name) n++;
+                if (n > 0) name += "#" + n;
+            }
+            return t.parent == null ? name : PathOf(t.parent) + "/" + name;
+        }
 
         /// <summary>Pointer down and up on the object, then its button's click, as a tap does.</summary>
         public static bool Click(string path)

@@ -15,13 +15,6 @@ namespace Tests
     /// <summary>The components a view or scene holds, attached in the booted game as a scene load does and run on frames.</summary>
     public class ComponentTests
     {
-        static GameObject Child(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
         static void Near(Vector3 expected, Vector3 actual) =>
             Assert.True(Vector3.Distance(expected, actual) < 0.01f, "expected " + expected + ", got " + actual);
 
@@ -95,12 +88,12 @@ namespace Tests
             EngineHost.BuildDeferred(() =>
             {
                 var panel = new GameObject("Panel");
-                var start = Child(panel, "Start");
-                var over = Child(panel, "Over");
+                var start = Host.Child(panel, "Start");
+                var over = Host.Child(panel, "Over");
                 ((RectTransform)over.transform).anchoredPosition = new Vector2(10, 0);
-                var go = Child(panel, "Item");
+                var go = Host.Child(panel, "Item");
                 var move = go.AddComponent<InsMove>();
-                icon = Child(go, "Icon").AddComponent<Image>();
+                icon = Host.Child(go, "Icon").AddComponent<Image>();
                 move.StartPos = start; move.OverPos = over; move.Icon = (RectTransform)icon.transform;
                 move.Animations = new List<EnemySprite> { new EnemySprite { sprite = new Sprite { name = "f0" } }, new EnemySprite { sprite = new Sprite { name = "f1" } } };
                 item = (RectTransform)go.transform;
@@ -127,13 +120,13 @@ namespace Tests
             EngineHost.BuildDeferred(() =>
             {
                 var attack = new GameObject("Attack").AddComponent<ButtonClick>();
-                attack.AttackClick = Child(attack.gameObject, "Pressed"); attack.AttackNoClick = Child(attack.gameObject, "Normal");
+                attack.AttackClick = Host.Child(attack.gameObject, "Pressed"); attack.AttackNoClick = Host.Child(attack.gameObject, "Normal");
                 pairs.Add((attack.AttackClick, attack.AttackNoClick));
                 var vit = new GameObject("Vit").AddComponent<VitClickButton>();
-                vit.VitClick = Child(vit.gameObject, "Pressed"); vit.VitNoClick = Child(vit.gameObject, "Normal");
+                vit.VitClick = Host.Child(vit.gameObject, "Pressed"); vit.VitNoClick = Host.Child(vit.gameObject, "Normal");
                 pairs.Add((vit.VitClick, vit.VitNoClick));
                 var regen = new GameObject("VitRegen").AddComponent<VitRegenClickButton>();
-                regen.VitRegenClick = Child(regen.gameObject, "Pressed"); regen.VitRegenNoClick = Child(regen.gameObject, "Normal");
+                regen.VitRegenClick = Host.Child(regen.gameObject, "Pressed"); regen.VitRegenNoClick = Host.Child(regen.gameObject, "Normal");
                 pairs.Add((regen.VitRegenClick, regen.VitRegenNoClick));
             });
             foreach (var (pressed, normal) in pairs)
@@ -259,7 +252,7 @@ namespace Tests
             EngineHost.BuildDeferred(() =>
             {
                 ani = new GameObject("Monster").AddComponent<AnimationEx>();
-                ani.AniGb = Child(ani.gameObject, "Model");
+                ani.AniGb = Host.Child(ani.gameObject, "Model");
                 animator = ani.AniGb.AddComponent<Animator>();
                 ani.AniGb.AddComponent<Animation>();
                 model = ani.AniGb.AddComponent<ModelComponent>();
