@@ -82,8 +82,6 @@ namespace Bright.Serialization
     /// <summary>Thrown on malformed table data (reading past the end, bad sizes, table mode checks).</summary>
     public class SerializationException : Exception
     {
-        public SerializationException() { }
         public SerializationException(string message) : base(message) { }
-        public SerializationException(string message, Exception inner) : base(message, inner) { }
     }
 }

@@ -12,15 +12,7 @@ namespace DG.Tweening
     public enum Ease
     {
         Linear,
-        InSine, OutSine, InOutSine,
-        InQuad, OutQuad, InOutQuad,
-        InCubic, OutCubic, InOutCubic,
-    }
-
-    public enum LoopType
-    {
-        Restart,
-        Yoyo,
+        OutQuad, InOutQuad,
     }
 
     public enum RotateMode
@@ -38,22 +30,12 @@ namespace DG.Tweening
         internal float duration;
         internal Ease ease = Ease.OutQuad;
         internal int loops = 1;            // -1 = forever
-        internal LoopType loopType = LoopType.Restart;
         internal float elapsed;
         internal bool active = true;
         internal int createdFrame;         // not advanced on the frame it was created
 
         /// <summary>Applies the tween at eased progress (0 = start value, 1 = end value).</summary>
         internal abstract void Apply(float easedProgress);
-
-        /// <summary>True until the tween completes or is killed.</summary>
-        public bool IsActive() => active;
-
-        private float FinalProgress()
-        {
-            // With yoyo, an even number of loops ends back at the start.
-            return loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0 ? 0f : 1f;
-        }
 
         /// <summary>Advances by dt seconds; returns false once the tween is dead.</summary>
         internal bool Advance(float dt)
@@ -65,28 +47,26 @@ namespace DG.Tweening
                 elapsed += dt;
                 if (duration <= 0f)
                 {
-                    Apply(EaseMath.Evaluate(ease, FinalProgress()));
+                    Apply(EaseMath.Evaluate(ease, 1f));
                     active = false;
                     return false;
                 }
                 int loopIndex = (int)Math.Floor(elapsed / duration);
                 if (loops >= 0 && loopIndex >= loops)
                 {
-                    Apply(EaseMath.Evaluate(ease, FinalProgress()));
+                    Apply(EaseMath.Evaluate(ease, 1f));
                     active = false;                                      // auto-kill
                     return false;
                 }
                 if (loops < 0 && loopIndex >= 2)
                 {
-                    // Infinite: keep elapsed small (a whole even number of loops keeps the yoyo direction).
+                    // Infinite: keep elapsed small.
                     int drop = loopIndex - loopIndex % 2;
                     elapsed -= drop * duration;
                     loopIndex -= drop;
                 }
                 float local = (elapsed - loopIndex * duration) / duration;
                 if (local < 0f) local = 0f; else if (local > 1f) local = 1f;
-                if (loopType == LoopType.Yoyo && loopIndex % 2 == 1)
-                    local = 1f - local;
                 Apply(EaseMath.Evaluate(ease, local));
                 return true;
             }
@@ -139,12 +119,6 @@ namespace DG.Tweening
             if (t != null) t.loops = loops < 0 ? -1 : (loops == 0 ? 1 : loops);
             return t;
         }
-
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
-        {
-            if (t != null) t.loopType = loopType;
-            return SetLoops(t, loops);
-        }
     }
 
     /// <summary>Standard easing curves on progress 0..1.</summary>
@@ -152,19 +126,11 @@ namespace DG.Tweening
     {
         internal static float Evaluate(Ease ease, float t)
         {
-            const float HalfPi = (float)(Math.PI / 2);
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1f - (float)Math.Cos(t * HalfPi);
-                case Ease.OutSine: return (float)Math.Sin(t * HalfPi);
-                case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1f) / 2f;
-                case Ease.InQuad: return t * t;
                 case Ease.OutQuad: return 1f - (1f - t) * (1f - t);
                 case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - (-2f * t + 2f) * (-2f * t + 2f) / 2f;
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: { float u = 1f - t; return 1f - u * u * u; }
-                case Ease.InOutCubic: { if (t < 0.5f) return 4f * t * t * t; float u = -2f * t + 2f; return 1f - u * u * u / 2f; }
                 default: return t;
             }
         }

@@ -50,21 +50,12 @@ namespace UnityEngine
         private readonly string m_ClassName;
         private readonly string m_Description;
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            m_ClassName = className;
-            m_Description = className;
-            Record(className, "<new>", args);
-        }
-
         /// <summary>A proxy for an object reached through a field (description such as "Class.field").</summary>
         private protected AndroidJavaObject(string className, string description, bool proxy)
         {
             m_ClassName = className;
             m_Description = description;
         }
-
-        protected string ClassName { get { return m_ClassName; } }
 
         public override string ToString()
         {
@@ -88,33 +79,10 @@ namespace UnityEngine
             Record(m_Description, methodName, args);
         }
 
-        public ReturnType Call<ReturnType>(string methodName, params object[] args)
-        {
-            Record(m_Description, methodName, args);
-            return default(ReturnType);
-        }
-
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Record(m_ClassName, methodName, args);
-        }
-
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
-        {
-            Record(m_ClassName, methodName, args);
-            return default(ReturnType);
-        }
-
         public FieldType GetStatic<FieldType>(string fieldName)
         {
             Record(m_ClassName, "<getStatic>", new object[] { fieldName });
             return (FieldType)StaticValue(m_ClassName, fieldName, typeof(FieldType));
-        }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val)
-        {
-            Record(m_ClassName, "<setStatic>", new object[] { fieldName, val });
-            s_StaticFields[Key(m_ClassName, fieldName)] = val;
         }
 
         private static object StaticValue(string className, string fieldName, Type type)
@@ -129,12 +97,6 @@ namespace UnityEngine
                 return proxy;
             }
             return type.IsValueType ? Activator.CreateInstance(type) : null;
-        }
-
-        /// <summary>Host: sets a static field of a Java class as the device would hold it.</summary>
-        public static void SetStaticField(string className, string fieldName, object value)
-        {
-            s_StaticFields[Key(className, fieldName)] = value;
         }
 
         /// <summary>Host: forgets the recorded calls and the static fields.</summary>

@@ -3,11 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>Base of animation assets.</summary>
-    public class Motion : Object
-    {
-    }
-
     /// <summary>Records the triggers set on it; there is no state machine behind it.</summary>
     public class Animator : Behaviour
     {
@@ -30,17 +25,6 @@ namespace UnityEngine
         {
             TriggerLog.Add(name);
             m_PendingTriggers.Add(name);
-        }
-
-        public void ResetTrigger(string name)
-        {
-            m_PendingTriggers.Remove(name);
-        }
-
-        /// <summary>Whether the trigger was set and not reset.</summary>
-        public bool IsTriggerSet(string name)
-        {
-            return m_PendingTriggers.Contains(name);
         }
     }
 

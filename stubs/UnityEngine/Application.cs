@@ -26,13 +26,6 @@ namespace UnityEngine
             set { s_StreamingAssetsPath = value; }
         }
 
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-
         public static event LogCallback logMessageReceived;
 
         internal static bool HasLogListeners { get { return logMessageReceived != null; } }
@@ -43,11 +36,6 @@ namespace UnityEngine
             if (cb == null) return;
             try { cb(condition, stackTrace, type); }
             catch (Exception e) { Console.Out.WriteLine("Error: logMessageReceived handler threw " + e); }
-        }
-
-        public static void Quit()
-        {
-            EngineHost.RequestQuit();
         }
     }
 }

@@ -8,31 +8,12 @@ namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var so = (ScriptableObject)Activator.CreateInstance(type, true);
-            so.name = "";
-            return so;
-        }
     }
 
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
         string m_Text;
-
-        public TextAsset() : this(new byte[0]) { }
-
-        public TextAsset(string text)
-        {
-            m_Text = text ?? "";
-            m_Bytes = Encoding.UTF8.GetBytes(m_Text);
-        }
 
         public TextAsset(byte[] bytes)
         {
@@ -55,45 +36,31 @@ namespace UnityEngine
 
         public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
 
-        public long dataSize { get { return m_Bytes.Length; } }
-
         public override string ToString() { return text; }
     }
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
     public class Texture2D : Texture
     {
         public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
-        public Vector2 pivot { get; set; }
-        public float pixelsPerUnit { get; set; } = 100f;
     }
 
     public class Material : Object
     {
-        public Material() { }
-        public Material(Material source) { if (source != null) name = source.name; }
     }
 
     public class AudioClip : Object
     {
-        public float length { get; set; }
     }
 
     public class AnimationClip : Object
     {
-        public float length { get; set; }
-        public bool legacy { get; set; }
     }
 }

@@ -15,8 +15,6 @@ namespace UnityEngine
         [SerializeField] private AudioClip m_Clip;
         [SerializeField] private float m_Volume = 1f;
         [SerializeField] private bool m_Loop;
-        [SerializeField] private bool m_Mute;
-        [System.NonSerialized] private bool m_Playing;
 
         public AudioClip clip
         {
@@ -32,35 +30,18 @@ namespace UnityEngine
         }
 
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
-
-        public bool isPlaying { get { return m_Playing && m_Clip != null; } }
 
         /// <summary>(Re)starts the clip; with no clip, or on a disabled/inactive source, nothing plays.</summary>
         public void Play()
         {
             if (m_Clip == null)
-            {
-                m_Playing = false;
                 return;
-            }
             if (!enabled || !gameObject.activeInHierarchy)
             {
                 Debug.LogWarning("Can not play a disabled audio source");
                 return;
             }
-            m_Playing = true;
             PlayedLog.Add(m_Clip.name);
-        }
-
-        public void Stop()
-        {
-            m_Playing = false;
-        }
-
-        public void Pause()
-        {
-            m_Playing = false;
         }
     }
 }

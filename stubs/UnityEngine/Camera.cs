@@ -12,14 +12,10 @@ namespace UnityEngine
     {
         public enum MonoOrStereoscopicEye
         {
-            Left = 0,
-            Right = 1,
             Mono = 2
         }
 
         [SerializeField] private float m_FieldOfView = 60f;
-        [SerializeField] private float m_NearClipPlane = 0.3f;
-        [SerializeField] private float m_FarClipPlane = 1000f;
         [SerializeField] private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         private float m_Aspect = -1f;
 
@@ -29,15 +25,6 @@ namespace UnityEngine
             get { return m_FieldOfView; }
             set { m_FieldOfView = Mathf.Clamp(value, 1e-5f, 179f); }
         }
-
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-        public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
-
-        /// <summary>Normalized viewport rectangle of this camera on the screen.</summary>
-        public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
-
-        public int pixelWidth { get { return Mathf.RoundToInt(Screen.width * m_Rect.width); } }
-        public int pixelHeight { get { return Mathf.RoundToInt(Screen.height * m_Rect.height); } }
 
         /// <summary>Width / height of the camera's viewport on the screen, unless set explicitly.</summary>
         public float aspect
@@ -50,11 +37,6 @@ namespace UnityEngine
                 return h > 0f ? Screen.width * m_Rect.width / h : 1f;
             }
             set { m_Aspect = value; }
-        }
-
-        public void ResetAspect()
-        {
-            m_Aspect = -1f;
         }
 
         /// <summary>The first enabled camera on an active GameObject tagged "MainCamera", or null.</summary>
@@ -129,12 +111,6 @@ namespace UnityEngine
             return CameraPosition + CameraRotation * local;
         }
 
-        /// <summary>Screen point in pixels (z = distance in front of the camera) to world space.</summary>
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
-        }
-
         public Vector3 ViewportToScreenPoint(Vector3 position)
         {
             float pw = Screen.width * m_Rect.width;
@@ -174,14 +150,6 @@ namespace UnityEngine
         {
             get { return s_Height; }
             set { s_Height = Math.Max(1, value); }
-        }
-
-        public static float dpi { get; set; } = 0f;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
         }
     }
 
@@ -239,24 +207,9 @@ namespace UnityEngine
         }
     }
 
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay = 0,
-        ScreenSpaceCamera = 1,
-        WorldSpace = 2
-    }
-
     /// <summary>A UI root. Nothing is drawn; ForceUpdateCanvases rebuilds the meshes of changed UI graphics.</summary>
     public class Canvas : Behaviour
     {
-        [SerializeField] private RenderMode m_RenderMode = RenderMode.ScreenSpaceOverlay;
-        [SerializeField] private Camera m_Camera;
-        [SerializeField] private int m_SortingOrder;
-
-        public RenderMode renderMode { get { return m_RenderMode; } set { m_RenderMode = value; } }
-        public Camera worldCamera { get { return m_Camera; } set { m_Camera = value; } }
-        public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-
         /// <summary>Rebuilds every UI graphic whose mesh is out of date (runs mesh effects such as BaseMeshEffect).</summary>
         public static void ForceUpdateCanvases()
         {

@@ -50,18 +50,8 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return ReferenceEquals(m_GameObject, null) ? null : m_GameObject.m_Transform; } }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
-        public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
-
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
 
         /// <summary>Is the component switched on (Behaviour.enabled; always true for other components)?</summary>
         internal virtual bool IsEnabledInternal { get { return true; } }
@@ -88,11 +78,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && !ReferenceEquals(m_GameObject, null) && m_GameObject.activeInHierarchy; }
-        }
-
         internal override bool IsEnabledInternal { get { return m_Enabled; } }
     }
 
@@ -116,25 +101,18 @@ namespace UnityEngine
             return CoroutineRunner.Start(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == this) CoroutineRunner.Stop(routine);
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in m_Coroutines.ToArray()) CoroutineRunner.Stop(c);
             m_Coroutines.Clear();
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>The message methods a component type defines (any access, declared in its class chain).</summary>
     internal sealed class Messages
     {
         public MethodInfo Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy, OnGUI;
-        public MethodInfo OnApplicationFocus, OnApplicationPause, OnApplicationQuit;
+        public MethodInfo OnApplicationFocus, OnApplicationQuit;
 
         static readonly Dictionary<Type, Messages> s_Cache = new Dictionary<Type, Messages>();
 
@@ -155,7 +133,6 @@ namespace UnityEngine
                 OnDestroy = Find(type, "OnDestroy", null),
                 OnGUI = Find(type, "OnGUI", null),
                 OnApplicationFocus = Find(type, "OnApplicationFocus", typeof(bool)),
-                OnApplicationPause = Find(type, "OnApplicationPause", typeof(bool)),
                 OnApplicationQuit = Find(type, "OnApplicationQuit", null),
             };
             s_Cache[type] = m;

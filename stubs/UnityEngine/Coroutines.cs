@@ -24,33 +24,9 @@ namespace UnityEngine
     {
         bool m_IsDone;
         Action<AsyncOperation> m_Completed;
-        internal int m_StartFrame;
         Func<bool> m_Work;
 
-        public AsyncOperation() { }
-
-        /// <summary>An operation whose work runs in the next frame (before coroutines resume); it is done
-        /// once the work returns true (it is run again each frame until then).</summary>
-        internal AsyncOperation(Func<bool> work)
-        {
-            m_Work = work;
-            CoroutineRunner.AddPending(this);
-        }
-
         public bool isDone { get { return m_IsDone; } }
-        public float progress { get { return m_IsDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (m_IsDone) value?.Invoke(this);
-                else m_Completed += value;
-            }
-            remove { m_Completed -= value; }
-        }
 
         /// <summary>Runs the pending work once; true when the operation is (now) done.</summary>
         internal virtual bool RunPending()
@@ -86,9 +62,6 @@ namespace UnityEngine
         Func<Object> m_Loader;
         Object m_Asset;
 
-        /// <summary>A request completed by whoever made it (SetAsset).</summary>
-        internal ResourceRequest() { }
-
         /// <summary>A request whose loader is evaluated in the next frame, before coroutines resume.</summary>
         internal ResourceRequest(Func<Object> loader)
         {
@@ -104,13 +77,6 @@ namespace UnityEngine
                 if (!isDone && m_Loader != null) RunPending();
                 return m_Asset;
             }
-        }
-
-        internal void SetAsset(Object asset)
-        {
-            m_Asset = asset;
-            m_Loader = null;
-            Complete();
         }
 
         internal override bool RunPending()
@@ -171,7 +137,6 @@ namespace UnityEngine
 
         internal static void AddPending(AsyncOperation op)
         {
-            op.m_StartFrame = Time.frameCount;
             s_PendingOps.Add(new KeyValuePair<AsyncOperation, int>(op, Time.frameCount));
         }
 

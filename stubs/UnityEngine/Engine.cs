@@ -56,13 +56,8 @@ namespace UnityEngine
 
         public static void ClearScenes() { Engine.s_Scenes.Clear(); }
 
-        public static bool HasScene(string name) { return Engine.HasScene(name); }
-
         /// <summary>The scene loaded last by SceneManager.LoadScene (null before any).</summary>
         public static string ActiveScene { get { return Engine.s_ActiveScene; } }
-
-        /// <summary>The scene SceneManager.LoadScene asked for this frame (loaded at its end), or null.</summary>
-        public static string PendingScene { get { return Engine.s_PendingScene; } }
 
         /// <summary>
         /// Runs `build` with Awake/OnEnable held back: objects it creates are in the scene (Find sees them)
@@ -87,43 +82,13 @@ namespace UnityEngine
             Engine.SendToActive(m => m.OnApplicationFocus, hasFocus);
         }
 
-        public static void SendApplicationPause(bool pauseStatus)
-        {
-            Engine.SendToActive(m => m.OnApplicationPause, pauseStatus);
-        }
-
         public static void SendApplicationQuit()
         {
             Engine.SendToActive(m => m.OnApplicationQuit);
         }
 
-        /// <summary>Set by Application.Quit.</summary>
-        public static bool QuitRequested { get; private set; }
-
-        internal static void RequestQuit() { QuitRequested = true; }
-        internal static void ClearQuit() { QuitRequested = false; }
-
-        /// <summary>The scene's root objects (not prefab assets), in creation order.</summary>
-        public static IEnumerable<GameObject> RootObjects
-        {
-            get
-            {
-                foreach (GameObject go in Engine.LiveGameObjects())
-                    if (ReferenceEquals(go.m_Transform.m_Parent, null)) yield return go;
-            }
-        }
-
         /// <summary>Every object in the scene (not prefab assets), in creation order.</summary>
         public static IEnumerable<GameObject> AllGameObjects { get { return Engine.LiveGameObjects(); } }
-
-        /// <summary>Is the root of this object kept across scene loads?</summary>
-        public static bool IsDontDestroyOnLoad(GameObject go)
-        {
-            return !Object.IsNull(go) && go.transform.root.gameObject.m_DontDestroyOnLoad;
-        }
-
-        /// <summary>Is this a prefab asset (outside the scene)?</summary>
-        public static bool IsAsset(GameObject go) { return !ReferenceEquals(go, null) && go.m_IsAsset; }
     }
 
     internal static class Engine
@@ -310,7 +275,6 @@ namespace UnityEngine
             foreach (GameObject root in roots) DestroyGameObject(root, true);
             Compact();
             s_ActiveScene = name;
-            Time.s_LevelLoadTime = Time.s_Time;
             if (!s_Scenes.TryGetValue(name, out Action build))
             {
                 Debug.LogError("Scene '" + name + "' has no builder");
@@ -431,7 +395,6 @@ namespace UnityEngine
             s_FixedAccumulator = 0;
             CoroutineRunner.Reset();
             Time.Reset();
-            EngineHost.ClearQuit();
         }
     }
 }

@@ -63,31 +63,13 @@ namespace UnityEngine.EventSystems
 
     public abstract class AbstractEventData
     {
-        protected bool m_Used;
-
-        public virtual bool used { get { return m_Used; } }
-
-        public virtual void Use()
-        {
-            m_Used = true;
-        }
-
-        public virtual void Reset()
-        {
-            m_Used = false;
-        }
     }
 
     public class BaseEventData : AbstractEventData
     {
         public BaseEventData(EventSystem eventSystem)
         {
-            currentEventSystem = eventSystem;
         }
-
-        public EventSystem currentEventSystem { get; private set; }
-
-        public GameObject selectedObject { get; set; }
     }
 
     public class PointerEventData : BaseEventData
@@ -95,25 +77,14 @@ namespace UnityEngine.EventSystems
         public enum InputButton
         {
             Left = 0,
-            Right = 1,
-            Middle = 2
         }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
             button = InputButton.Left;
-            clickCount = 1;
         }
 
-        public int pointerId { get; set; }
-        /// <summary>Screen position in pixels (origin bottom left).</summary>
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public int clickCount { get; set; }
-        public bool eligibleForClick { get; set; }
-        public GameObject pointerPress { get; set; }
     }
 
     /// <summary>Sends an event to the handlers of one GameObject (its enabled components on an active object).</summary>
@@ -171,18 +142,6 @@ namespace UnityEngine.EventSystems
                 }
             }
             return handlers.Count > 0;
-        }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
-        {
-            if (go == null || !go.activeInHierarchy)
-                return false;
-            foreach (MonoBehaviour mb in go.transform.GetComponents<MonoBehaviour>())
-            {
-                if (mb != null && mb.enabled && mb is T)
-                    return true;
-            }
-            return false;
         }
     }
 }

@@ -129,29 +129,11 @@ namespace UnityEngine.Events
             PersistentCalls.Add(new PersistentCall(target, methodName, argument));
         }
 
-        public int GetPersistentEventCount()
-        {
-            return PersistentCalls.Count;
-        }
-
-        public Object GetPersistentTarget(int index)
-        {
-            return PersistentCalls[index].target;
-        }
-
-        public string GetPersistentMethodName(int index)
-        {
-            return PersistentCalls[index].methodName;
-        }
-
         protected void InvokePersistentCalls()
         {
             foreach (PersistentCall call in PersistentCalls.ToArray())
                 call.Invoke();
         }
-
-        /// <summary>Removes the runtime (non-persistent) listeners.</summary>
-        public abstract void RemoveAllListeners();
     }
 
     /// <summary>A zero-argument event: Invoke runs the persistent listeners, then the runtime ones, in the order added.</summary>
@@ -165,26 +147,11 @@ namespace UnityEngine.Events
             get { return m_Calls ?? (m_Calls = new List<UnityAction>()); }
         }
 
-        public UnityEvent()
-        {
-        }
-
         public void AddListener(UnityAction call)
         {
             if (call == null)
                 throw new ArgumentNullException("call");
             Calls.Add(call);
-        }
-
-        /// <summary>Removes every runtime registration of an equal delegate.</summary>
-        public void RemoveListener(UnityAction call)
-        {
-            Calls.RemoveAll(c => c.Equals(call));
-        }
-
-        public override void RemoveAllListeners()
-        {
-            Calls.Clear();
         }
 
         public void Invoke()
@@ -204,23 +171,6 @@ namespace UnityEngine.Events
         private List<UnityAction<T0>> Calls
         {
             get { return m_Calls ?? (m_Calls = new List<UnityAction<T0>>()); }
-        }
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            if (call == null)
-                throw new ArgumentNullException("call");
-            Calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            Calls.RemoveAll(c => c.Equals(call));
-        }
-
-        public override void RemoveAllListeners()
-        {
-            Calls.Clear();
         }
 
         public void Invoke(T0 arg0)

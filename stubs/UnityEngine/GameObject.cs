@@ -27,11 +27,6 @@ namespace UnityEngine
             Engine.MakeLive(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         /// <summary>An object not yet in the scene (asset, or a clone under construction).</summary>
         internal GameObject(string name, bool asset)
         {
@@ -46,13 +41,6 @@ namespace UnityEngine
         internal static GameObject CreateAsset(string name)
         {
             return new GameObject(name, true);
-        }
-
-        internal static GameObject CreateAsset(string name, Transform parent)
-        {
-            GameObject go = new GameObject(name, true);
-            if (!ReferenceEquals(parent, null)) go.m_Transform.SetParent(parent, false);
-            return go;
         }
 
         internal override string GetNameInternal() { return m_GoName; }
@@ -81,8 +69,6 @@ namespace UnityEngine
             set { m_Tag = string.IsNullOrEmpty(value) ? "Untagged" : value; }
         }
 
-        public bool CompareTag(string tag) { return m_Tag == tag; }
-
         public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
@@ -94,8 +80,6 @@ namespace UnityEngine
                 return ReferenceEquals(p, null) || p.gameObject.activeInHierarchy;
             }
         }
-
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -153,36 +137,12 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in m_Components)
-                if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
             foreach (Component c in m_Components)
                 if (!c.m_Destroyed && c is T t) list.Add(t);
             return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            if (includeInactive || activeInHierarchy || m_IsAsset)
-            {
-                T own = GetComponent<T>();
-                if (own != null) return own;
-            }
-            foreach (Transform child in m_Transform.m_Children)
-            {
-                GameObject g = child.gameObject;
-                if (!includeInactive && !g.m_ActiveSelf) continue;
-                T t = g.GetComponentInChildren<T>(includeInactive);
-                if (t != null) return t;
-            }
-            return default(T);
         }
 
         // ---------------------------------------------------------------- Find
@@ -207,13 +167,6 @@ namespace UnityEngine
             }
             foreach (GameObject go in Engine.LiveGameObjects())
                 if (go.GetNameInternal() == name && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.LiveGameObjects())
-                if (go.m_Tag == tag && go.activeInHierarchy) return go;
             return null;
         }
 

@@ -18,17 +18,13 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public abstract class PropertyAttribute : Attribute
     {
-        public int order { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
     public class HeaderAttribute : PropertyAttribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 
@@ -37,17 +33,7 @@ namespace UnityEngine
     {
         public AddComponentMenu(string menuName)
         {
-            componentMenu = menuName;
         }
-
-        public AddComponentMenu(string menuName, int order)
-        {
-            componentMenu = menuName;
-            componentOrder = order;
-        }
-
-        public string componentMenu { get; private set; }
-        public int componentOrder { get; private set; }
     }
 
     public enum Space
@@ -61,10 +47,8 @@ namespace UnityEngine
         UpperLeft = 0,
         UpperCenter = 1,
         UpperRight = 2,
-        MiddleLeft = 3,
         MiddleCenter = 4,
         MiddleRight = 5,
-        LowerLeft = 6,
         LowerCenter = 7,
         LowerRight = 8
     }

@@ -74,16 +74,6 @@ namespace UnityEngine
             return (T)CloneObject(original, parent, true);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return CloneObject(original, null, false);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return CloneObject(original, parent, true);
-        }
-
         static Object CloneObject(Object original, Transform parent, bool parentGiven)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -118,13 +108,6 @@ namespace UnityEngine
         {
             if (IsNull(obj)) return;
             Engine.QueueDestroy(obj);
-        }
-
-        /// <summary>Destroys the object now (OnDisable/OnDestroy run inside the call).</summary>
-        public static void DestroyImmediate(Object obj)
-        {
-            if (IsNull(obj)) return;
-            Engine.DestroyNow(obj, true);
         }
 
         public static void DontDestroyOnLoad(Object target)

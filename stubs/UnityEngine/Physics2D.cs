@@ -9,11 +9,6 @@ namespace UnityEngine
     /// <summary>3D collider. Nothing in the stand-in simulates 3D physics, so 3D trigger messages never fire.</summary>
     public class Collider : Component
     {
-        [SerializeField] private bool m_Enabled = true;
-        [SerializeField] private bool m_IsTrigger;
-
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
     }
 
     public class Joint : Component
@@ -33,8 +28,6 @@ namespace UnityEngine
     public enum RigidbodyType2D
     {
         Dynamic = 0,
-        Kinematic = 1,
-        Static = 2
     }
 
     /// <summary>
@@ -85,17 +78,6 @@ namespace UnityEngine
 
         /// <summary>Half extents of the world-space box (boxes) or the world radius in x (circles).</summary>
         internal abstract Vector2 WorldHalfExtents { get; }
-
-        internal float WorldRadius { get { return WorldHalfExtents.x; } }
-
-        public bool OverlapPoint(Vector2 point)
-        {
-            Vector2 c = WorldCenter;
-            Vector2 h = WorldHalfExtents;
-            if (IsCircle)
-                return (point - c).sqrMagnitude <= h.x * h.x;
-            return Math.Abs(point.x - c.x) <= h.x && Math.Abs(point.y - c.y) <= h.y;
-        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -139,34 +121,15 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        private Vector2 m_Point;
-        private Vector2 m_Normal;
         private float m_Distance;
-        private float m_Fraction;
-        private Collider2D m_Collider;
 
-        internal RaycastHit2D(Collider2D collider, Vector2 point, Vector2 normal, float distance, float fraction)
+        internal RaycastHit2D(float distance)
         {
-            m_Collider = collider;
-            m_Point = point;
-            m_Normal = normal;
             m_Distance = distance;
-            m_Fraction = fraction;
         }
 
-        public Vector2 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector2 normal { get { return m_Normal; } set { m_Normal = value; } }
         /// <summary>Distance from the ray origin to the hit point.</summary>
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
-        /// <summary>Hit distance as a fraction of the ray's length.</summary>
-        public float fraction { get { return m_Fraction; } set { m_Fraction = value; } }
-        public Collider2D collider { get { return m_Collider; } }
-        public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.m_Collider != null;
-        }
     }
 
     /// <summary>
@@ -179,8 +142,6 @@ namespace UnityEngine
         [SerializeField] private int m_Mask;
 
         private static string[] s_Names;
-
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
@@ -239,12 +200,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Re-reads the layer names (from the given file, or the default one next to the program).</summary>
-        public static void ReloadLayerNames(string path = null)
-        {
-            s_Names = LoadNames(path ?? Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "Layers.txt"));
-        }
-
         private static string[] LoadNames(string path)
         {
             string[] names = new string[32];
@@ -279,9 +234,6 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = -5; // every layer but "Ignore Raycast"
-        public const int AllLayers = -1;
-
         private struct PairKey : IEquatable<PairKey>
         {
             public readonly Collider2D A;
@@ -313,12 +265,6 @@ namespace UnityEngine
         private static HashSet<PairKey> s_Overlapping = new HashSet<PairKey>();
 
         private static readonly Dictionary<(Type, string), MethodInfo> s_MessageCache = new Dictionary<(Type, string), MethodInfo>();
-
-        /// <summary>Forgets the trigger pairs seen so far (for a fresh world).</summary>
-        internal static void Reset()
-        {
-            s_Overlapping = new HashSet<PairKey>();
-        }
 
         /// <summary>
         /// One fixed step: finds trigger pairs (one collider a trigger, one of the two objects with a
@@ -499,12 +445,8 @@ namespace UnityEngine
                 if (z < minDepth || z > maxDepth)
                     continue;
                 float t;
-                Vector2 normal;
-                if (RayBox(origin, dir, box.WorldCenter, box.WorldHalfExtents, out t, out normal) && t <= distance)
-                {
-                    float fraction = float.IsInfinity(distance) || distance == 0f ? 0f : t / distance;
-                    hits.Add(new RaycastHit2D(box, origin + dir * t, normal, t, fraction));
-                }
+                if (RayBox(origin, dir, box.WorldCenter, box.WorldHalfExtents, out t) && t <= distance)
+                    hits.Add(new RaycastHit2D(t));
             }
             hits.Sort((h1, h2) => h1.distance.CompareTo(h2.distance));
             int count = Math.Min(hits.Count, results.Length);
@@ -513,18 +455,11 @@ namespace UnityEngine
             return count;
         }
 
-        public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance, int layerMask)
-        {
-            return RaycastNonAlloc(origin, direction, results, distance, layerMask, float.NegativeInfinity, float.PositiveInfinity);
-        }
-
         /// <summary>Slab test of a ray (unit direction) against an axis-aligned box; t is the entry distance.</summary>
-        private static bool RayBox(Vector2 o, Vector2 d, Vector2 c, Vector2 h, out float t, out Vector2 normal)
+        private static bool RayBox(Vector2 o, Vector2 d, Vector2 c, Vector2 h, out float t)
         {
             t = 0f;
-            normal = Vector2.zero;
             float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
-            Vector2 nMin = Vector2.zero;
             for (int axis = 0; axis < 2; axis++)
             {
                 float oa = axis == 0 ? o.x : o.y;
@@ -539,17 +474,12 @@ namespace UnityEngine
                 }
                 float t1 = (lo - oa) / da;
                 float t2 = (hi - oa) / da;
-                float sign = -1f;
                 if (t1 > t2)
                 {
                     float tmp = t1; t1 = t2; t2 = tmp;
-                    sign = 1f;
                 }
                 if (t1 > tMin)
-                {
                     tMin = t1;
-                    nMin = axis == 0 ? new Vector2(sign, 0f) : new Vector2(0f, sign);
-                }
                 if (t2 < tMax)
                     tMax = t2;
                 if (tMin > tMax)
@@ -561,11 +491,9 @@ namespace UnityEngine
             {
                 // Origin inside the box.
                 t = 0f;
-                normal = -d;
                 return true;
             }
             t = tMin;
-            normal = nMin;
             return true;
         }
     }

@@ -10,7 +10,6 @@ namespace UnityEngine
         internal static double s_UnscaledTime;
         internal static double s_FixedTime;
         internal static float s_DeltaTime;
-        internal static float s_UnscaledDeltaTime;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
         static float s_TimeScale = 1f;
@@ -18,14 +17,8 @@ namespace UnityEngine
 
         /// <summary>Scaled seconds since the last frame (fixedDeltaTime inside FixedUpdate).</summary>
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
-        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         /// <summary>Scaled seconds since the start (the fixed-step time inside FixedUpdate).</summary>
         public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-        public static float fixedTime { get { return (float)s_FixedTime; } }
-        public static float fixedUnscaledDeltaTime { get { return s_FixedDeltaTime; } }
-        public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
-        internal static double s_LevelLoadTime;
 
         public static float fixedDeltaTime
         {
@@ -49,14 +42,10 @@ namespace UnityEngine
 
         public static int frameCount { get { return s_FrameCount; } }
 
-        /// <summary>Unscaled seconds of the host's clock (the sum of the frame steps).</summary>
-        public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-
         internal static void BeginFrame(float dt)
         {
             if (dt < 0f || float.IsNaN(dt)) dt = 0f;
             s_FrameCount++;
-            s_UnscaledDeltaTime = dt;
             s_DeltaTime = dt * s_TimeScale;
             s_Time += s_DeltaTime;
             s_UnscaledTime += dt;
@@ -64,8 +53,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_Time = s_UnscaledTime = s_FixedTime = s_LevelLoadTime = 0;
-            s_DeltaTime = s_UnscaledDeltaTime = 0f;
+            s_Time = s_UnscaledTime = s_FixedTime = 0;
+            s_DeltaTime = 0f;
             s_FrameCount = 0;
             s_InFixedStep = false;
             s_TimeScale = 1f;

@@ -44,24 +44,6 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return ReferenceEquals(m_Parent, null) ? 0 : m_Parent.m_Children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (ReferenceEquals(m_Parent, null)) return;
-            List<Transform> list = m_Parent.m_Children;
-            list.Remove(this);
-            if (index < 0) index = 0;
-            if (index > list.Count) index = list.Count;
-            list.Insert(index, this);
-        }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
         public bool IsChildOf(Transform parent)
         {
             for (Transform t = this; !ReferenceEquals(t, null); t = t.m_Parent)
@@ -219,8 +201,6 @@ namespace UnityEngine
             return ReferenceEquals(m_Parent, null) ? v : m_Parent.TransformPoint(v);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-
         /// <summary>A world point to this transform's local space.</summary>
         public Vector3 InverseTransformPoint(Vector3 p)
         {
@@ -236,16 +216,8 @@ namespace UnityEngine
             return ReferenceEquals(m_Parent, null) ? w : m_Parent.TransformVector(w);
         }
 
-        public Vector3 InverseTransformVector(Vector3 v)
-        {
-            Vector3 w = ReferenceEquals(m_Parent, null) ? v : m_Parent.InverseTransformVector(v);
-            w = Quaternion.Inverse(m_LocalRotation) * w;
-            return new Vector3(Div(w.x, m_LocalScale.x), Div(w.y, m_LocalScale.y), Div(w.z, m_LocalScale.z));
-        }
-
         /// <summary>A direction in local space to world space: rotation only.</summary>
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
@@ -255,8 +227,6 @@ namespace UnityEngine
             else position = position + TransformDirection(translation);
         }
 
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
         public void Rotate(Vector3 eulers, Space relativeTo)
@@ -265,8 +235,6 @@ namespace UnityEngine
             if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * q;
             else rotation = q * rotation;
         }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
 
         internal virtual void CopyValuesFrom(Transform src)
         {
@@ -288,8 +256,6 @@ namespace UnityEngine
         internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         internal Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         internal Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
-
-        public RectTransform() { }
 
         public Vector2 anchoredPosition
         {
@@ -321,23 +287,6 @@ namespace UnityEngine
             set { m_AnchorMax = value; }
         }
 
-        public Vector2 pivot
-        {
-            get { return m_Pivot; }
-            set { m_Pivot = value; }
-        }
-
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - new Vector2(m_SizeDelta.x * m_Pivot.x, m_SizeDelta.y * m_Pivot.y); }
-            set
-            {
-                Vector2 d = value - offsetMin;
-                m_SizeDelta = m_SizeDelta - d;
-                anchoredPosition = anchoredPosition + new Vector2(d.x * (1f - m_Pivot.x), d.y * (1f - m_Pivot.y));
-            }
-        }
-
         public Vector2 offsetMax
         {
             get { return anchoredPosition + new Vector2(m_SizeDelta.x * (1f - m_Pivot.x), m_SizeDelta.y * (1f - m_Pivot.y)); }
@@ -347,12 +296,6 @@ namespace UnityEngine
                 m_SizeDelta = m_SizeDelta + d;
                 anchoredPosition = anchoredPosition + new Vector2(d.x * m_Pivot.x, d.y * m_Pivot.y);
             }
-        }
-
-        /// <summary>The rectangle in local space: sizeDelta around the pivot.</summary>
-        public Rect rect
-        {
-            get { return new Rect(-m_Pivot.x * m_SizeDelta.x, -m_Pivot.y * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y); }
         }
 
         internal override void CopyValuesFrom(Transform src)

@@ -47,11 +47,6 @@ namespace UnityEngine.UI
             m_Indices.Clear();
         }
 
-        public void PopulateUIVertex(ref UIVertex vertex, int i)
-        {
-            vertex = m_Verts[i];
-        }
-
         public void SetUIVertex(UIVertex vertex, int i)
         {
             m_Verts[i] = vertex;
@@ -66,26 +61,11 @@ namespace UnityEngine.UI
             m_Verts.Add(v);
         }
 
-        public void AddVert(UIVertex v)
-        {
-            m_Verts.Add(v);
-        }
-
         public void AddTriangle(int idx0, int idx1, int idx2)
         {
             m_Indices.Add(idx0);
             m_Indices.Add(idx1);
             m_Indices.Add(idx2);
-        }
-
-        /// <summary>Adds four vertices as two triangles (0,1,2) and (2,3,0).</summary>
-        public void AddUIVertexQuad(UIVertex[] verts)
-        {
-            int start = m_Verts.Count;
-            for (int i = 0; i < 4; i++)
-                m_Verts.Add(verts[i]);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
         }
 
         /// <summary>The triangle list expanded: one vertex per index.</summary>
@@ -120,7 +100,6 @@ namespace UnityEngine.UI
         private static readonly List<Graphic> s_Dirty = new List<Graphic>();
 
         [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_RaycastTarget = true;
         [NonSerialized] private bool m_VertsDirty = true;
         [NonSerialized] private VertexHelper m_Mesh;
 
@@ -135,8 +114,6 @@ namespace UnityEngine.UI
                 SetVerticesDirty();
             }
         }
-
-        public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
@@ -240,8 +217,6 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple = 0,
-            Sliced = 1,
-            Tiled = 2,
             Filled = 3
         }
 
@@ -249,8 +224,6 @@ namespace UnityEngine.UI
         {
             Horizontal = 0,
             Vertical = 1,
-            Radial90 = 2,
-            Radial180 = 3,
             Radial360 = 4
         }
 
@@ -275,12 +248,6 @@ namespace UnityEngine.UI
         {
             get { return m_Type; }
             set { m_Type = value; SetVerticesDirty(); }
-        }
-
-        public FillMethod fillMethod
-        {
-            get { return m_FillMethod; }
-            set { m_FillMethod = value; SetVerticesDirty(); }
         }
 
         /// <summary>Clamped to [0, 1]; shapes the mesh when type is Filled.</summary>
@@ -421,8 +388,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] private bool m_Interactable = true;
 
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-
         public virtual bool IsInteractable()
         {
             return m_Interactable;
@@ -483,44 +448,10 @@ namespace UnityEngine.UI
             set { m_OnValueChanged = value; }
         }
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value, true); }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value, true); }
-        }
-
-        public bool wholeNumbers
-        {
-            get { return m_WholeNumbers; }
-            set { m_WholeNumbers = value; Set(m_Value, true); }
-        }
-
         public virtual float value
         {
             get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
             set { Set(value, true); }
-        }
-
-        public float normalizedValue
-        {
-            get
-            {
-                if (Mathf.Approximately(m_MinValue, m_MaxValue))
-                    return 0f;
-                return Mathf.InverseLerp(m_MinValue, m_MaxValue, value);
-            }
-            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-        }
-
-        public virtual void SetValueWithoutNotify(float input)
-        {
-            Set(input, false);
         }
 
         private float ClampValue(float input)
