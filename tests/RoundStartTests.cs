@@ -67,10 +67,7 @@ namespace Tests
         [Fact]
         public void LanesAreLaidOutFromTheCameraCornersByTheTableHeights()
         {
-            OpenSlotMachine();
-            Host.Wait(5.1f);
-            TestGame.Click(Hud + "/ChoujiangPanel/CloseBtn");
-            Host.Wait(1);
+            RoundPlayTests.EnterRound();
             var corners = GameObject.Find("Main Camera").GetComponent<TestCameraFourConners>().Images;
             // the corner images sit at the field's corners as the camera sees the panel's plane
             float halfH = -Scenes.CameraZ * Mathf.Tan(30 * Mathf.Deg2Rad);
