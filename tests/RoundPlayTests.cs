@@ -35,9 +35,6 @@ namespace Tests
             Assert.NotNull(Player);
         }
 
-        /// <summary>Seed 127 draws (0, 0, 6): a round at level 12, where every creature is eaten.</summary>
-        const int LevelTwelve = 127;
-
         /// <summary>Keeps the player out of the lanes, so it meets only what a test puts on it.</summary>
         internal static void KeepAway() => Player.rtf.anchoredPosition3D = new Vector3(0, 1000, 0);
 
@@ -163,12 +160,13 @@ namespace Tests
         [Fact]
         public void DoubleScoreDoublesEveryMealForTwentySeconds()
         {
-            EnterRound(LevelTwelve);
+            EnterRound();
+            KeepAway();
             Meet(Prop(PropType.DoubleScore));
             Assert.True(StageAIMgr.I.DoubelProp);
             Assert.NotNull(Host.Find(Hud + "/DoubleObj"));
             int exp = Player.Exp;
-            var bug = Enemy(e => true);
+            var bug = Enemy(e => e.Life <= Player.level);
             Meet(bug);
             Assert.Equal(exp + 2 * bug.Exp, Player.Exp);
             Host.Wait(20.1f);
@@ -178,7 +176,8 @@ namespace Tests
         [Fact]
         public void TheBombEatsEveryEnemy()
         {
-            EnterRound(LevelTwelve);
+            EnterRound(1236);   // a round at level 11
+            KeepAway();
             var bomb = Prop(PropType.ZhaDan);
             var enemies = StageAIMgr.I.mAllEnemys.Where(e => e.GetComponent<BoxCollider2D>().enabled).ToList();
             Assert.NotEmpty(enemies);
@@ -197,21 +196,27 @@ namespace Tests
             Assert.Equal(12, Player.level);
             Host.Wait(9.8f);
             Assert.Equal(12, Player.level);
+            // eating during the pill gathers level 12's experience
+            Player.Exp = Config.I.GameTables.TbSaiDao.DataList.First(r => r.Id == 12).Leveluprequire;
             Host.Wait(0.3f);
-            // experience 0 is level 1's requirement
-            Assert.Equal(1, Player.level);
+            // the restored level reaches the stage and the HUD, and at 12 the win timer runs
+            Assert.Equal(12, Player.level);
+            Assert.Equal(12, StageAIMgr.I.CurPlayerLv);
+            Assert.Equal("12(Clone)", Host.Find(Hud + "/LeftHead").GetComponent<UnityEngine.UI.Image>().sprite.name);
+            Host.Wait(11);
+            Assert.NotNull(Host.Find(TestGame.Canvas + "VictoryPanel(Clone)"));
         }
 
         [Fact]
         public void TheComboCountsMealsWithinThreeSecondsOnly()
         {
-            EnterRound(LevelTwelve);
+            EnterRound();
             KeepAway();
-            Meet(Enemy(e => true));
-            Meet(Enemy(e => true));
+            Meet(Enemy(e => e.Life <= Player.level));
+            Meet(Enemy(e => e.Life <= Player.level));
             Host.Wait(3.5f);
-            Meet(Enemy(e => true));
-            Meet(Enemy(e => true));
+            Meet(Enemy(e => e.Life <= Player.level));
+            Meet(Enemy(e => e.Life <= Player.level));
             Assert.Equal(2, StageAIMgr.I.ComboChi);
             Assert.Equal(2, Archive.I.GetArchive<PlayerArchive>().m_PlayerData.PlayerHightCombe);
         }
@@ -219,7 +224,8 @@ namespace Tests
         [Fact]
         public void ARushSendsHalfSecondWavesForFiveSeconds()
         {
-            EnterRound(LevelTwelve);
+            EnterRound();
+            KeepAway();
             AudioSource.PlayedLog.Clear();
             Host.Wait(67);
             int waves = AudioSource.PlayedLog.Count(n => n == "Insecttide");

@@ -48,6 +48,12 @@ namespace Tests
             Assert.Equal(4, Archive.I.GetArchive<PlayerArchive>().m_PlayerData.PlayerLevel);
             Assert.Equal("4(Clone)", Host.Find(Hud + "/LeftHead").GetComponent<UnityEngine.UI.Image>().sprite.name);
             Assert.NotNull(StageAIMgr.I.mPlayer);
+
+            // a round drawn at 12 (seed 127 draws 0, 0, 6) is won when the creature lasts 10 s
+            RoundPlayTests.EnterRound(127);
+            RoundPlayTests.KeepAway();
+            Host.Wait(11);
+            Assert.NotNull(Host.Find(TestGame.Canvas + "VictoryPanel(Clone)"));
         }
 
         [Fact]

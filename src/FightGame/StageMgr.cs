@@ -190,8 +190,7 @@ namespace FightGame
 
             // The starting level comes from the saved player data, so camera widening and the
             // max-level check begin from the saved level, not from 1.
-            StageAIMgr.I.CurPlayerLv = pa.m_PlayerData.PlayerLevelOpenGame;
-            ((Gameing)BDFramework.UI.I.GetUI(UIName.Gameing)).PlayerLevel(StageAIMgr.I.CurPlayerLv);
+            playerLvChange(pa.m_PlayerData.PlayerLevelOpenGame);
 
             CreatPlayer();
             CreatEnemyAI();

@@ -631,6 +631,7 @@ namespace FightGame.AI
                         if (mPlayer.Exp >= o.Leveluprequire)
                         {
                             mPlayer.level = o.Id;
+                            StageMgr.I.playerLvChange(mPlayer.level);
                             mPlayer.UpLevel(mPlayer.level, o);
                             BDLog.Log(BDLog.Tag_Battle, "角色药丸道具结束，变身回去");
                             return;
