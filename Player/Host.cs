@@ -23,7 +23,6 @@ namespace Player
             EngineHost.Reset();
             EngineHost.ClearScenes();
             Input.ResetAll();
-            Time.timeScale = 1;
             Directory.CreateDirectory(saveDir);
             Application.persistentDataPath = Path.GetFullPath(saveDir);
             EngineHost.RegisterScene("MainUI", () => { });
@@ -40,7 +39,7 @@ namespace Player
             root.AddComponent<GameEntry>(); root.AddComponent<GameEffect>(); root.AddComponent<GamePool>();
             root.AddComponent<GameScene>(); root.AddComponent<GamePlayer>(); root.AddComponent<GameSDK>();
             root.AddComponent<GameAPP>(); root.AddComponent<GameInput>();
-            root.AddComponent<AudioSource>().loop = true; root.AddComponent<AudioSource>(); root.AddComponent<GameSound>();
+            root.AddComponent<AudioSource>(); root.AddComponent<AudioSource>(); root.AddComponent<GameSound>();
             var ui = root.AddComponent<GameUI>();
             ui.CommonCanvas = Child(root, "CommonCanvas").AddComponent<Canvas>();
             ((RectTransform)ui.CommonCanvas.transform).sizeDelta = new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height);

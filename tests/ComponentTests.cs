@@ -198,7 +198,7 @@ namespace Tests
                 go.AddComponent<Camera>();
                 cam = go.transform;
                 cam.position = new Vector3(0, 10, 0);
-                cam.rotation = Quaternion.Euler(90, 0, 0);
+                cam.rotation = Quaternion.Euler(60, 0, 0);
                 target = new GameObject("Target").transform;
                 target.position = new Vector3(3, 0, 4);
                 move = new GameObject("CameraMove").AddComponent<CameraMove>();
@@ -208,7 +208,8 @@ namespace Tests
             Assert.Equal(new Vector3(0, 10, 0), cam.position);
             move.StartCameraMove = true;
             Host.Wait(2);
-            Near(new Vector3(3, 10, 4), cam.position);
+            // the target (3, 0, 4) on the view's centre line, the camera kept at its height
+            Near(new Vector3(3, 10, 4 - 10 / System.MathF.Tan(60 * Mathf.Deg2Rad)), cam.position);
             // SetInitPos follows for half a second only
             move.StartCameraMove = false;
             target.position = new Vector3(-3, 0, -4);
@@ -290,7 +291,7 @@ namespace Tests
         [Fact]
         public void LoadingFillsThenShowsMainUIAndRankUIOpens()
         {
-            TestGame.BootToMenu();
+            RoundPlayTests.EnterRound();
             BDFramework.UI.I.ShowUI(UIName.Loading);
             var bar = Host.Find(TestGame.Canvas + "LoadingPanel(Clone)/Slider").GetComponent<Slider>();
             Host.Wait(0.2f);

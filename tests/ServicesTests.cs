@@ -118,11 +118,14 @@ namespace Tests
             pool.PlayerGb = new GameObject("player");
             pool.StartGame();
             Assert.All(traps, t => Assert.True(t.StartGame));
+            // the lists are emptied, then replaced, so a list taken before stays empty
+            var trapList = pool.Traps;
+            var enemyList = pool.Enemys;
             pool.StopGame();
             Host.Wait(Host.FrameStep);
             Assert.All(enemies.Concat(traps.Select(t => t.gameObject)).Append(pool.PlayerGb), g => Assert.True(g == null));
-            Assert.Empty(pool.Traps);
-            Assert.Empty(pool.Enemys);
+            Assert.Empty(trapList);
+            Assert.Empty(enemyList);
         }
 
         [Fact]

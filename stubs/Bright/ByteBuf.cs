@@ -75,8 +75,6 @@ namespace Bright.Serialization
             float z = ReadFloat();
             return new UnityEngine.Vector3(x, y, z);
         }
-
-        public override string ToString() => $"ByteBuf(read {_readerIndex} of {_bytes.Length})";
     }
 
     /// <summary>Thrown on malformed table data (reading past the end, bad sizes, table mode checks).</summary>

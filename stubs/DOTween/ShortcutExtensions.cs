@@ -32,25 +32,11 @@ namespace DG.Tweening
                 z => { Vector3 p = target.position; target.position = new Vector3(p.x, p.y, z); }, Lerp1));
         }
 
-        /// <summary>Tweens the world rotation, as Euler angles, to endValue.</summary>
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        /// <summary>Tweens the world rotation, as Euler angles, to endValue (the one mode, FastBeyond360).</summary>
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            Vector3 start = target.eulerAngles;
-            Vector3 end = endValue;
-            if (mode == RotateMode.Fast)
-                end = new Vector3(start.x + ShortDelta(start.x, endValue.x),
-                                  start.y + ShortDelta(start.y, endValue.y),
-                                  start.z + ShortDelta(start.z, endValue.z));
-            return Start(new ValueTweener<Vector3>(target, start, end, duration,
+            return Start(new ValueTweener<Vector3>(target, target.eulerAngles, endValue, duration,
                 v => target.rotation = Quaternion.Euler(v.x, v.y, v.z), Lerp3));
-        }
-
-        private static float ShortDelta(float from, float to)
-        {
-            float d = (to - from) % 360f;
-            if (d > 180f) d -= 360f;
-            else if (d < -180f) d += 360f;
-            return d;
         }
 
         /// <summary>Tweens anchoredPosition3D.</summary>

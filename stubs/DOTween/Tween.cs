@@ -17,8 +17,6 @@ namespace DG.Tweening
 
     public enum RotateMode
     {
-        /// <summary>Each axis turns the short way (at most 180 degrees).</summary>
-        Fast,
         /// <summary>Each axis turns from the start angle to the end value as given (360 is a full turn).</summary>
         FastBeyond360,
     }

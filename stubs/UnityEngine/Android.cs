@@ -6,13 +6,12 @@ using System.Text;
 namespace UnityEngine
 {
     /// <summary>
-    /// A Java object on the (absent) device. Every construction, call and static access is recorded
-    /// in <see cref="Calls"/> and logged with Debug.Log; nothing answers on its own: calls return
-    /// default values and static fields hold what was set (SetStatic, or the host's
-    /// SetStaticField). An object-typed static field never set (such as UnityPlayer.currentActivity)
-    /// is a recording proxy object named after the field.
+    /// A Java object on the (absent) device. Every call and static read is recorded in
+    /// <see cref="Calls"/> and logged with Debug.Log; nothing answers: an object-typed static field
+    /// (such as UnityPlayer.currentActivity) is a recording proxy object named after the field, and
+    /// other static fields read as default values.
     /// </summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         /// <summary>One recorded call: the receiver (class name, or the object's description), the member and the arguments.</summary>
         public sealed class RecordedCall
@@ -51,7 +50,7 @@ namespace UnityEngine
         private readonly string m_Description;
 
         /// <summary>A proxy for an object reached through a field (description such as "Class.field").</summary>
-        private protected AndroidJavaObject(string className, string description, bool proxy)
+        private protected AndroidJavaObject(string className, string description)
         {
             m_ClassName = className;
             m_Description = description;
@@ -92,29 +91,25 @@ namespace UnityEngine
                 return v;
             if (typeof(AndroidJavaObject).IsAssignableFrom(type))
             {
-                AndroidJavaObject proxy = new AndroidJavaObject(className, className + "." + fieldName, true);
+                AndroidJavaObject proxy = new AndroidJavaObject(className, className + "." + fieldName);
                 s_StaticFields[Key(className, fieldName)] = proxy;
                 return proxy;
             }
             return type.IsValueType ? Activator.CreateInstance(type) : null;
         }
 
-        /// <summary>Host: forgets the recorded calls and the static fields.</summary>
+        /// <summary>Forgets the recorded calls and the static fields.</summary>
         public static void ResetRecording()
         {
             Calls.Clear();
             s_StaticFields.Clear();
-        }
-
-        public void Dispose()
-        {
         }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
         /// <summary>A handle on a Java class (for its static members); taking it is not recorded as a call.</summary>
-        public AndroidJavaClass(string className) : base(className, className, true)
+        public AndroidJavaClass(string className) : base(className, className)
         {
         }
     }

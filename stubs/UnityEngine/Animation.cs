@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine (this project's own code, not Unity's): Animator, Animation and Motion; nothing animates, triggers are recorded.
+// Part of the stand-in for the Unity engine (this project's own code, not Unity's): Animator and Animation; nothing animates, triggers are recorded.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,18 +13,11 @@ namespace UnityEngine
         }
 
         [System.NonSerialized] private List<string> m_TriggerLog;
-        [System.NonSerialized] private HashSet<string> m_Pending;
 
-        private HashSet<string> m_PendingTriggers
-        {
-            get { return m_Pending ?? (m_Pending = new HashSet<string>()); }
-        }
-
-        /// <summary>Sets the trigger; it stays set (pending) until ResetTrigger.</summary>
+        /// <summary>Records the trigger in TriggerLog.</summary>
         public void SetTrigger(string name)
         {
             TriggerLog.Add(name);
-            m_PendingTriggers.Add(name);
         }
     }
 

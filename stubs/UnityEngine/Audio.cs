@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// Plays nothing: Play records the clip's name in PlayedLog (and marks the source as playing
-    /// until Stop or Pause). There is no clip length here, so a started clip counts as playing until stopped.
+    /// Plays nothing: Play records the clip's name in PlayedLog.
     /// </summary>
     public class AudioSource : Behaviour
     {
@@ -14,7 +13,6 @@ namespace UnityEngine
 
         [SerializeField] private AudioClip m_Clip;
         [SerializeField] private float m_Volume = 1f;
-        [SerializeField] private bool m_Loop;
 
         public AudioClip clip
         {
@@ -28,8 +26,6 @@ namespace UnityEngine
             get { return m_Volume; }
             set { m_Volume = Mathf.Clamp01(value); }
         }
-
-        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
 
         /// <summary>(Re)starts the clip; with no clip, or on a disabled/inactive source, nothing plays.</summary>
         public void Play()

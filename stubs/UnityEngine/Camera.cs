@@ -134,23 +134,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The screen size in pixels; the host sets it (default 1080 x 1920, portrait).</summary>
+    /// <summary>The screen size in pixels: 1080 x 1920, portrait.</summary>
     public static class Screen
     {
-        private static int s_Width = 1080;
-        private static int s_Height = 1920;
+        public static int width { get { return 1080; } }
 
-        public static int width
-        {
-            get { return s_Width; }
-            set { s_Width = Math.Max(1, value); }
-        }
-
-        public static int height
-        {
-            get { return s_Height; }
-            set { s_Height = Math.Max(1, value); }
-        }
+        public static int height { get { return 1920; } }
     }
 
     public static class RectTransformUtility

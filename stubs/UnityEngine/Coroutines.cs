@@ -1,6 +1,6 @@
 // Part of the stand-in for the Unity engine (this project's own code, not Unity's): coroutines and the
 // values they yield: Coroutine, YieldInstruction, WaitForSeconds (scaled time), WaitForFixedUpdate,
-// WaitForEndOfFrame, AsyncOperation and ResourceRequest; and the scheduler that resumes them each frame.
+// AsyncOperation and ResourceRequest; and the scheduler that resumes them each frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,44 +17,22 @@ namespace UnityEngine
 
     public sealed class WaitForFixedUpdate : YieldInstruction { }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     /// <summary>An operation that finishes in a later frame; a coroutine yielding it waits until isDone.</summary>
     public class AsyncOperation : YieldInstruction
     {
         bool m_IsDone;
-        Action<AsyncOperation> m_Completed;
-        Func<bool> m_Work;
 
         public bool isDone { get { return m_IsDone; } }
 
         /// <summary>Runs the pending work once; true when the operation is (now) done.</summary>
         internal virtual bool RunPending()
         {
-            if (m_IsDone) return true;
-            bool finished = true;
-            if (m_Work != null)
-            {
-                try { finished = m_Work(); }
-                catch (Exception e) { Lifecycle.LogException(e); finished = true; }
-            }
-            if (finished) Complete();
-            return finished;
+            Complete();
+            return true;
         }
 
         /// <summary>Marks the operation done (coroutines waiting on it resume in their next pass).</summary>
-        internal void Complete()
-        {
-            if (m_IsDone) return;
-            m_IsDone = true;
-            Action<AsyncOperation> c = m_Completed;
-            m_Completed = null;
-            if (c != null)
-            {
-                try { c(this); }
-                catch (Exception e) { Lifecycle.LogException(e); }
-            }
-        }
+        internal void Complete() { m_IsDone = true; }
     }
 
     public class ResourceRequest : AsyncOperation
@@ -119,12 +97,11 @@ namespace UnityEngine
 
     internal static class CoroutineRunner
     {
-        internal enum Wait { None, NextFrame, Seconds, FixedUpdate, EndOfFrame, Child, Operation }
+        internal enum Wait { None, NextFrame, Seconds, FixedUpdate, Child, Operation }
 
         static readonly List<Coroutine> s_All = new List<Coroutine>();
         static readonly List<KeyValuePair<AsyncOperation, int>> s_PendingOps = new List<KeyValuePair<AsyncOperation, int>>();
         internal static long s_FixedSteps;
-        internal static long s_EndOfFrames;
 
         internal static void Reset()
         {
@@ -132,7 +109,6 @@ namespace UnityEngine
             s_All.Clear();
             s_PendingOps.Clear();
             s_FixedSteps = 0;
-            s_EndOfFrames = 0;
         }
 
         internal static void AddPending(AsyncOperation op)
@@ -227,10 +203,6 @@ namespace UnityEngine
                     co.m_Wait = Wait.FixedUpdate;
                     co.m_Stamp = s_FixedSteps;
                     return false;
-                case WaitForEndOfFrame _:
-                    co.m_Wait = Wait.EndOfFrame;
-                    co.m_Stamp = s_EndOfFrames;
-                    return false;
                 case Coroutine child:
                     if (child.m_Done) return true;
                     WaitOn(co, child);
@@ -293,18 +265,6 @@ namespace UnityEngine
                 co.m_Wait = Wait.None;
                 co.m_WaitOp = null;
                 co.m_WaitChild = null;
-                Step(co);
-            }
-            Compact();
-        }
-
-        internal static void ResumeEndOfFrame()
-        {
-            s_EndOfFrames++;
-            foreach (Coroutine co in s_All.ToArray())
-            {
-                if (co.m_Done || co.m_Wait != Wait.EndOfFrame || co.m_Stamp >= s_EndOfFrames) continue;
-                co.m_Wait = Wait.None;
                 Step(co);
             }
             Compact();

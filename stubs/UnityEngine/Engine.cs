@@ -12,14 +12,11 @@ namespace UnityEngine
     /// <summary>What the Unity player does around the game's scripts, driven by the host.</summary>
     public static class EngineHost
     {
-        /// <summary>Raised at the start of each Frame, before the fixed steps (the host feeds input here).</summary>
-        public static event Action FrameStarted;
-
         /// <summary>
         /// One frame of dt unscaled seconds, in Unity's order: fixed steps for the accumulated scaled time
         /// (Start of new behaviours, FixedUpdate, Physics2D step, WaitForFixedUpdate), Start of behaviours
         /// not started yet, Update, coroutines (null, WaitForSeconds, finished nested coroutines and
-        /// operations), LateUpdate, OnGUI, WaitForEndOfFrame, then the deferred Destroys and a pending
+        /// operations), LateUpdate, OnGUI, then the deferred Destroys and a pending
         /// scene load.
         /// </summary>
         public static void Frame(float dt)
@@ -28,12 +25,6 @@ namespace UnityEngine
             Engine.s_InFrame = true;
             try
             {
-                Action started = FrameStarted;
-                if (started != null)
-                {
-                    try { started(); }
-                    catch (Exception e) { Lifecycle.LogException(e); }
-                }
                 Engine.RunFrame(dt);
             }
             finally { Engine.s_InFrame = false; }
@@ -74,7 +65,7 @@ namespace UnityEngine
 
         /// <summary>Destroys every object in the scene at once (no messages), clears the clock (time 0,
         /// frame 0, timeScale 1), the coroutines, pending destroys and a pending scene load. Registered
-        /// scenes, FrameStarted handlers and prefab assets are kept.</summary>
+        /// scenes and prefab assets are kept.</summary>
         public static void Reset() { Engine.Reset(); }
 
         public static void SendApplicationFocus(bool hasFocus)
@@ -314,7 +305,6 @@ namespace UnityEngine
             CoroutineRunner.ResumeUpdate();
             Broadcast(m => m.LateUpdate);
             Broadcast(m => m.OnGUI);
-            CoroutineRunner.ResumeEndOfFrame();
 
             for (int guard = 0; guard < 16; guard++)
             {

@@ -44,21 +44,6 @@ namespace UnityEngine.EventSystems
     /// <summary>The scene's event system; the host delivers pointer events (there is no raycasting UI here).</summary>
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
-
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            if (current == null)
-                current = this;
-        }
-
-        protected override void OnDisable()
-        {
-            if (ReferenceEquals(current, this))
-                current = null;
-            base.OnDisable();
-        }
     }
 
     public abstract class AbstractEventData

@@ -161,23 +161,4 @@ namespace UnityEngine.Events
                 call();
         }
     }
-
-    /// <summary>A one-argument event (for example a slider's value change).</summary>
-    [Serializable]
-    public abstract class UnityEvent<T0> : UnityEventBase
-    {
-        private List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
-
-        private List<UnityAction<T0>> Calls
-        {
-            get { return m_Calls ?? (m_Calls = new List<UnityAction<T0>>()); }
-        }
-
-        public void Invoke(T0 arg0)
-        {
-            InvokePersistentCalls();
-            foreach (UnityAction<T0> call in Calls.ToArray())
-                call(arg0);
-        }
-    }
 }

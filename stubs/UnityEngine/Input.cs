@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine (this project's own code, not Unity's): touch and mouse input, fed by the host.
+// Part of the stand-in for the Unity engine (this project's own code, not Unity's): touch input, fed by the host.
 using System.Collections.Generic;
 
 namespace UnityEngine

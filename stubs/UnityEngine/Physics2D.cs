@@ -268,8 +268,8 @@ namespace UnityEngine
 
         /// <summary>
         /// One fixed step: finds trigger pairs (one collider a trigger, one of the two objects with a
-        /// Rigidbody2D on itself or a parent) that start or stop overlapping, then sends
-        /// OnTriggerEnter2D / OnTriggerExit2D to every MonoBehaviour on both objects.
+        /// Rigidbody2D on itself or a parent) that start overlapping, then sends OnTriggerEnter2D to
+        /// every MonoBehaviour on both objects.
         /// </summary>
         internal static void FixedStep()
         {
@@ -305,23 +305,12 @@ namespace UnityEngine
                 }
             }
 
-            List<PairKey> exited = new List<PairKey>();
-            foreach (PairKey k in s_Overlapping)
-            {
-                if (!now.Contains(k))
-                    exited.Add(k);
-            }
             s_Overlapping = now;
 
             foreach (PairKey k in entered)
             {
                 SendTrigger(k.A, k.B, "OnTriggerEnter2D");
                 SendTrigger(k.B, k.A, "OnTriggerEnter2D");
-            }
-            foreach (PairKey k in exited)
-            {
-                SendTrigger(k.A, k.B, "OnTriggerExit2D");
-                SendTrigger(k.B, k.A, "OnTriggerExit2D");
             }
         }
 

@@ -13,18 +13,14 @@ namespace UnityEngine
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
         static float s_TimeScale = 1f;
-        static float s_FixedDeltaTime = 0.02f;
+        static readonly float s_FixedDeltaTime = 0.02f;
 
         /// <summary>Scaled seconds since the last frame (fixedDeltaTime inside FixedUpdate).</summary>
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
         /// <summary>Scaled seconds since the start (the fixed-step time inside FixedUpdate).</summary>
         public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
 
-        public static float fixedDeltaTime
-        {
-            get { return s_FixedDeltaTime; }
-            set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
-        }
+        public static float fixedDeltaTime { get { return s_FixedDeltaTime; } }
 
         public static float timeScale
         {
@@ -58,7 +54,6 @@ namespace UnityEngine
             s_FrameCount = 0;
             s_InFixedStep = false;
             s_TimeScale = 1f;
-            s_FixedDeltaTime = 0.02f;
         }
     }
 }

@@ -220,16 +220,8 @@ namespace UnityEngine.UI
             Filled = 3
         }
 
-        public enum FillMethod
-        {
-            Horizontal = 0,
-            Vertical = 1,
-            Radial360 = 4
-        }
-
         [SerializeField] private Sprite m_Sprite;
         [SerializeField] private Type m_Type = Type.Simple;
-        [SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] private float m_FillAmount = 1f;
 
         public Sprite sprite
@@ -244,50 +236,13 @@ namespace UnityEngine.UI
             }
         }
 
-        public Type type
-        {
-            get { return m_Type; }
-            set { m_Type = value; SetVerticesDirty(); }
-        }
+        public Type type { get { return m_Type; } }
 
-        /// <summary>Clamped to [0, 1]; shapes the mesh when type is Filled.</summary>
+        /// <summary>Clamped to [0, 1].</summary>
         public float fillAmount
         {
             get { return m_FillAmount; }
-            set
-            {
-                float v = Mathf.Clamp01(value);
-                if (v == m_FillAmount)
-                    return;
-                m_FillAmount = v;
-                SetVerticesDirty();
-            }
-        }
-
-        protected override void OnPopulateMesh(VertexHelper vh)
-        {
-            vh.Clear();
-            Rect r = GetPixelRect();
-            if (m_Type != Type.Filled)
-            {
-                AddQuad(vh, r.xMin, r.yMin, r.xMax, r.yMax, color);
-                return;
-            }
-            if (m_FillAmount <= 0f)
-                return;
-            switch (m_FillMethod)
-            {
-                case FillMethod.Horizontal:
-                    AddQuad(vh, r.xMin, r.yMin, r.xMin + r.width * m_FillAmount, r.yMax, color);
-                    break;
-                case FillMethod.Vertical:
-                    AddQuad(vh, r.xMin, r.yMin, r.xMax, r.yMin + r.height * m_FillAmount, color);
-                    break;
-                default:
-                    // Radial fills are not cut into wedges here; the whole quad stands for any amount > 0.
-                    AddQuad(vh, r.xMin, r.yMin, r.xMax, r.yMax, color);
-                    break;
-            }
+            set { m_FillAmount = Mathf.Clamp01(value); }
         }
     }
 
@@ -428,50 +383,15 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A slider: value is kept within [minValue, maxValue] (whole numbers if set).</summary>
+    /// <summary>A slider: value is kept within [0, 1], the default range, which no view changes.</summary>
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
-        [SerializeField] private float m_MinValue = 0f;
-        [SerializeField] private float m_MaxValue = 1f;
-        [SerializeField] private bool m_WholeNumbers;
         [SerializeField] private float m_Value;
-        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged ?? (m_OnValueChanged = new SliderEvent()); }
-            set { m_OnValueChanged = value; }
-        }
 
         public virtual float value
         {
-            get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
-            set { Set(value, true); }
-        }
-
-        private float ClampValue(float input)
-        {
-            float lo = Math.Min(m_MinValue, m_MaxValue);
-            float hi = Math.Max(m_MinValue, m_MaxValue);
-            float v = Mathf.Clamp(input, lo, hi);
-            if (m_WholeNumbers)
-                v = Mathf.Round(v);
-            return v;
-        }
-
-        private void Set(float input, bool sendCallback)
-        {
-            float v = ClampValue(input);
-            if (m_Value == v)
-                return;
-            m_Value = v;
-            if (sendCallback)
-                onValueChanged.Invoke(v);
+            get { return m_Value; }
+            set { m_Value = Mathf.Clamp01(value); }
         }
     }
 
