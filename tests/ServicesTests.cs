@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Assets.MelneTec;
 using BDFramework;
 using BDFramework.Core;
@@ -52,6 +53,25 @@ namespace Tests
             BDCurrentTime.SetCurrentTime(t0 + 9000);
             Host.Wait(1);
             Assert.Equal(4, loops);
+        }
+
+        [Fact]
+        public void ATimerCallbackMayAddAndRemoveTimers()
+        {
+            TestGame.BootToMenu();
+            double t0 = Timee.I.GetCurTime();
+            BDCurrentTime.IsNetTime = true;
+            int first = 0, chained = 0, loops = 0, loopId = 0;
+            Timee.I.AddTimer(1, CompltetdEvent: () => { first++; Timee.I.AddTimer(1, CompltetdEvent: () => chained++); });
+            loopId = Timee.I.AddTimer(1, TimerType.LoopCountDown, CompltetdEvent: () => { if (++loops == 2) Timee.I.RemoveTimer(loopId); });
+            for (int s = 1; s <= 4; s++)
+            {
+                BDCurrentTime.SetCurrentTime(t0 + s * 1000);
+                Host.Wait(0.5f);
+            }
+            Assert.Equal(1, first);
+            Assert.Equal(1, chained);
+            Assert.Equal(2, loops);
         }
 
         [Fact]
@@ -140,6 +160,17 @@ namespace Tests
             Application.streamingAssetsPath = dir;
             try { Assert.Equal(250, (int)Jsonn.I.ReadJsonFromSSPath()["gold"]); }
             finally { Application.streamingAssetsPath = null; }
+        }
+
+        [Fact]
+        public void ALoadedNavmeshCollectionIsFoundByName()
+        {
+            TestGame.BootToMenu();
+            // the game's list names no navmesh collection: one is added as Load leaves a loaded entry
+            var list = (AssetPath)typeof(GameAsset).GetField("Assets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Assett.I);
+            var nav = new BDFramework.Asset.NavmeshAsset();
+            list.AssetPaths.Add(new AssetItem { AssetName = "NavmeshAsset", AssetPath = "Collections/", AssetType = AssetTypeEnum.NavmeshAsset, AssetOb = nav });
+            Assert.Same(nav, Assett.I.GetAsset<BDFramework.Asset.NavmeshAsset>("NavmeshAsset"));
         }
 
         [Fact]

@@ -122,7 +122,7 @@ namespace UnityActionCenter
         /// <param name="key">对应的key </param>
         /// <param name="gb">Gameobect 用于检查对象时候销毁</param>
         /// <param name="func">添加方法</param>
-        public void AddResultListener<TResult>(string key, GameObject gb, Func<TResult> func)
+        public UFunc<TResult> AddResultListener<TResult>(string key, GameObject gb, Func<TResult> func)
         {
             UFunc<TResult> uFunc = new UFunc<TResult>();
             uFunc.GObject = gb;
@@ -130,6 +130,7 @@ namespace UnityActionCenter
             // null func leaves the event empty and CallBack then throws.
             uFunc.MyFunc += func;
             AddResultListenerToPool(key, uFunc);
+            return uFunc;
         }
         /// <summary>
         /// 添加监听
@@ -137,12 +138,13 @@ namespace UnityActionCenter
         /// <param name="key">对应的key </param>
         /// <param name="gb">Gameobect 用于检查对象时候销毁</param>
         /// <param name="func">添加方法</param>
-        public void AddResultListener<T0, TResult>(string key, GameObject gb, Func<T0, TResult> func)
+        public UFunc<T0, TResult> AddResultListener<T0, TResult>(string key, GameObject gb, Func<T0, TResult> func)
         {
             UFunc<T0, TResult> uFunc = new UFunc<T0, TResult>();
             uFunc.GObject = gb;
             uFunc.MyFunc += func;
             AddResultListenerToPool(key, uFunc);
+            return uFunc;
         }
         /// <summary>
         /// 添加监听
@@ -150,12 +152,13 @@ namespace UnityActionCenter
         /// <param name="key">对应的key </param>
         /// <param name="gb">Gameobect 用于检查对象时候销毁</param>
         /// <param name="func">添加方法</param>
-        public void AddResultListener<T0, T1, TResult>(string key, GameObject gb, Func<T0, T1, TResult> func)
+        public UFunc<T0, T1, TResult> AddResultListener<T0, T1, TResult>(string key, GameObject gb, Func<T0, T1, TResult> func)
         {
             UFunc<T0, T1, TResult> uFunc = new UFunc<T0, T1, TResult>();
             uFunc.GObject = gb;
             uFunc.MyFunc += func;
             AddResultListenerToPool(key, uFunc);
+            return uFunc;
         }
         /// <summary>
         /// 添加监听
@@ -163,12 +166,13 @@ namespace UnityActionCenter
         /// <param name="key">对应的key </param>
         /// <param name="gb">Gameobect 用于检查对象时候销毁</param>
         /// <param name="func">添加方法</param>
-        public void AddResultListener<T0, T1, T2, TResult>(string key, GameObject gb, Func<T0, T1, T2, TResult> func)
+        public UFunc<T0, T1, T2, TResult> AddResultListener<T0, T1, T2, TResult>(string key, GameObject gb, Func<T0, T1, T2, TResult> func)
         {
             UFunc<T0, T1, T2, TResult> uFunc = new UFunc<T0, T1, T2, TResult>();
             uFunc.GObject = gb;
             uFunc.MyFunc += func;
             AddResultListenerToPool(key, uFunc);
+            return uFunc;
         }
         /// <summary>
         /// 添加监听
@@ -176,12 +180,13 @@ namespace UnityActionCenter
         /// <param name="key">对应的key </param>
         /// <param name="gb">Gameobect 用于检查对象时候销毁</param>
         /// <param name="func">添加方法</param>
-        public void AddResultListener<T0, T1, T2, T3, TResult>(string key, GameObject gb, Func<T0, T1, T2, T3, TResult> func)
+        public UFunc<T0, T1, T2, T3, TResult> AddResultListener<T0, T1, T2, T3, TResult>(string key, GameObject gb, Func<T0, T1, T2, T3, TResult> func)
         {
             UFunc<T0, T1, T2, T3, TResult> uFunc = new UFunc<T0, T1, T2, T3, TResult>();
             uFunc.GObject = gb;
             uFunc.MyFunc += func;
             AddResultListenerToPool(key, uFunc);
+            return uFunc;
         }
 
         /// <summary>
@@ -550,9 +555,8 @@ namespace UnityActionCenter
                 {
                     IUAction uActionTemp = RemoveList[i];
                     // Result listeners are matched by the UFunc wrapper reference itself, not by
-                    // the func, because AddResultListener builds the wrapper internally; a caller
-                    // outside Send cannot obtain that wrapper, so these overloads only ever remove
-                    // entries in practice when called from SendResult.
+                    // the func: AddResultListener builds the wrapper internally and returns it, so
+                    // a caller removes its listener by passing that returned wrapper.
                     if (uActionTemp.GetType().Equals(typeof(UFunc<TResult>)) && (uActionTemp as UFunc<TResult>).Equals(func))
                     {
                         RemoveList.RemoveAt(i);
@@ -683,16 +687,16 @@ namespace UnityActionCenter
             {
                 return;
             }
-            // A key with no registered listeners, including one whose last listener was removed,
-            // is reported as an error rather than ignored.
+            // A key with no registered listeners, including one whose last listener was removed
+            // with RemoveListener, is reported as an error rather than ignored.
             if (SenderPool.ContainsKey(key))
             {
                 List<IUAction> MyAction = SenderPool[key];
-                // Dead entries are collected first and removed after the loop, because removing
-                // from MyAction while foreach walks it would throw.
+                // The loop walks a copy of MyAction, so listeners may add or remove listeners on
+                // this key while it runs; dead entries are collected and removed after the loop.
                 List<UAction> destroyList = new List<UAction>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     // Only exact UAction entries respond; listeners registered under the same key
                     // with arguments or a return value are skipped by this overload.
@@ -708,8 +712,6 @@ namespace UnityActionCenter
                         }
                         else
                         {
-                            // A listener that adds or removes listeners on this same key while it
-                            // runs modifies the list under the foreach and makes it throw.
                             uActionTempAction.MyAction();
                         }
                     }
@@ -718,9 +720,9 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        // Removal goes by delegate, so it also removes live entries that share the
-                        // same delegate, even if their GObject is still alive.
-                        RemoveListener(key, destroyList[i].MyAction);
+                        // Removes the dead wrapper itself, so a live entry that shares the same
+                        // delegate keeps receiving.
+                        MyAction.Remove(destroyList[i]);
                     }
                 }
                 destroyList.Clear();
@@ -748,7 +750,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UAction<T>> destroyList = new List<UAction<T>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T>)))
                     {
@@ -770,7 +772,7 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        RemoveListener<T>(key, destroyList[i].MyAction);
+                        MyAction.Remove(destroyList[i]);
                     }
                 }
                 destroyList.Clear();
@@ -798,7 +800,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UAction<T0, T1>> destroyList = new List<UAction<T0, T1>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T0, T1>)))
                     {
@@ -817,7 +819,7 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        RemoveListener<T0, T1>(key, destroyList[i].MyAction);
+                        MyAction.Remove(destroyList[i]);
                     }
                 }
                 destroyList.Clear();
@@ -845,7 +847,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UAction<T0, T1,T2>> destroyList = new List<UAction<T0, T1, T2>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T0, T1,T2>)))
                     {
@@ -864,7 +866,7 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        RemoveListener<T0, T1, T2>(key, destroyList[i].MyAction);
+                        MyAction.Remove(destroyList[i]);
                     }
                 }
                 destroyList.Clear();
@@ -894,7 +896,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UAction<T0, T1, T2,T3>> destroyList = new List<UAction<T0, T1, T2,T3>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T0, T1, T2,T3>)))
                     {
@@ -913,7 +915,7 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        RemoveListener<T0, T1, T2,T3>(key, destroyList[i].MyAction);
+                        MyAction.Remove(destroyList[i]);
                     }
                 }
                 destroyList.Clear();
@@ -942,7 +944,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UFunc<TResult>> destroyList = new List<UFunc<TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<TResult>)))
                     {
@@ -995,7 +997,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UFunc<T,TResult>> destroyList = new List<UFunc<T,TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T,TResult>)))
                     {
@@ -1043,7 +1045,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UFunc<T0, T1,TResult>> destroyList = new List<UFunc<T0, T1, TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T0, T1, TResult>)))
                     {
@@ -1092,7 +1094,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UFunc<T0, T1, T2,TResult>> destroyList = new List<UFunc<T0, T1, T2,TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T0, T1, T2,TResult>)))
                     {
@@ -1142,7 +1144,7 @@ namespace UnityActionCenter
                 List<IUAction> MyAction = SenderPool[key];
                 List<UFunc<T0, T1, T2,T3,TResult>> destroyList = new List<UFunc<T0, T1, T2,T3,TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction)
+                foreach (IUAction uActionTemp in MyAction.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T0, T1, T2,T3, TResult>)))
                     {

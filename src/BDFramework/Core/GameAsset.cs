@@ -193,8 +193,6 @@ namespace BDFramework.Core
                         }
                         break;
                     case AssetTypeEnum.NavmeshAsset:
-                        // Navmesh collections load here, but GetAsset has no case for this type,
-                        // so a lookup through it returns null.
                         re = Resources.LoadAsync<BDFramework.Asset.NavmeshAsset>(asset.AssetPath + asset.AssetName);
                         yield return re;
                         if (null == re.asset)
@@ -262,6 +260,9 @@ namespace BDFramework.Core
                             break;
                         case AssetTypeEnum.AtlasAsset:
                             t = Asset.AssetOb as BDFramework.Asset.AtlasAsset as T;
+                            break;
+                        case AssetTypeEnum.NavmeshAsset:
+                            t = Asset.AssetOb as BDFramework.Asset.NavmeshAsset as T;
                             break;
                         case AssetTypeEnum.NONE:
                             break;

@@ -42,8 +42,11 @@ namespace BDFramework.Core
         {
             // Reads straight from a file path; on Android streaming assets sit inside the package,
             // where this file read can fail.
-            StreamReader reader = new StreamReader(Application.streamingAssetsPath + "/VelsaRia" + "/" + jsonName + ".json", Encoding.UTF8);
-            string JsonText = reader.ReadToEnd();
+            string JsonText;
+            using (StreamReader reader = new StreamReader(Application.streamingAssetsPath + "/VelsaRia" + "/" + jsonName + ".json", Encoding.UTF8))
+            {
+                JsonText = reader.ReadToEnd();
+            }
             return JsonMapper.ToObject(JsonText);
         }
         /// <summary>

@@ -69,17 +69,20 @@ namespace BDFramework.Core
         private void Update()
         {
 
-            // Due timers are collected during the scan and removed or re-armed afterwards, since
-            // changing TimeDic inside foreach would throw.
+            // Due timers are collected during the scan and removed or re-armed afterwards. The scan
+            // walks a copy, so a callback may add or remove timers; a timer removed during the scan
+            // neither fires nor re-arms after that.
             if (StartRemarkBol && !PauseGameBol && null != TimeDic && TimeDic.Count > 0)
             {
                 CtTime = BDCurrentTime.GetCurrentTime();//取当前时间
                 // CurTime accumulates frame time to pace per-second callbacks; LastTime stays 0,
                 // so the check compares CurTime with one second.
                 CurTime += Time.deltaTime;
-                foreach (var item in TimeDic)
+                foreach (var item in new List<KeyValuePair<int, BDTimer>>(TimeDic))
                 {
                     var Item = item.Value;
+                    if (!TimeDic.ContainsKey(item.Key))
+                        continue;
                     if (CtTime >= Item.EndTimer)
                     {
                         Item.StartConunt = false;
@@ -99,7 +102,7 @@ namespace BDFramework.Core
                         // dropped after firing.
                         if (Item.mTimerType != TimerType.LoopCountDown)
                             PreRemoves.Add(Item);
-                        else
+                        else if (TimeDic.ContainsKey(item.Key))
                             LoopTimers.Add(Item);
                     }
                     else
