@@ -687,8 +687,8 @@ namespace UnityActionCenter
             {
                 return;
             }
-            // A key with no registered listeners, including one whose last listener was removed
-            // with RemoveListener, is reported as an error rather than ignored.
+            // A key with no registered listeners, including one whose last listener was removed,
+            // is reported as an error rather than ignored.
             if (SenderPool.ContainsKey(key))
             {
                 List<IUAction> MyAction = SenderPool[key];
@@ -724,6 +724,8 @@ namespace UnityActionCenter
                         // delegate keeps receiving.
                         MyAction.Remove(destroyList[i]);
                     }
+                    if (MyAction.Count == 0)
+                        SenderPool.Remove(key);
                 }
                 destroyList.Clear();
             }
@@ -774,6 +776,8 @@ namespace UnityActionCenter
                     {
                         MyAction.Remove(destroyList[i]);
                     }
+                    if (MyAction.Count == 0)
+                        SenderPool.Remove(key);
                 }
                 destroyList.Clear();
             }
@@ -821,6 +825,8 @@ namespace UnityActionCenter
                     {
                         MyAction.Remove(destroyList[i]);
                     }
+                    if (MyAction.Count == 0)
+                        SenderPool.Remove(key);
                 }
                 destroyList.Clear();
             }
@@ -868,6 +874,8 @@ namespace UnityActionCenter
                     {
                         MyAction.Remove(destroyList[i]);
                     }
+                    if (MyAction.Count == 0)
+                        SenderPool.Remove(key);
                 }
                 destroyList.Clear();
             }
@@ -917,6 +925,8 @@ namespace UnityActionCenter
                     {
                         MyAction.Remove(destroyList[i]);
                     }
+                    if (MyAction.Count == 0)
+                        SenderPool.Remove(key);
                 }
                 destroyList.Clear();
             }
