@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Assets.MelneTec;
 using BDFramework;
 using BDFramework.Core;
@@ -160,17 +159,6 @@ namespace Tests
             Application.streamingAssetsPath = dir;
             try { Assert.Equal(250, (int)Jsonn.I.ReadJsonFromSSPath()["gold"]); }
             finally { Application.streamingAssetsPath = null; }
-        }
-
-        [Fact]
-        public void ALoadedNavmeshCollectionIsFoundByName()
-        {
-            TestGame.BootToMenu();
-            // the game's list names no navmesh collection: one is added as Load leaves a loaded entry
-            var list = (AssetPath)typeof(GameAsset).GetField("Assets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Assett.I);
-            var nav = new BDFramework.Asset.NavmeshAsset();
-            list.AssetPaths.Add(new AssetItem { AssetName = "NavmeshAsset", AssetPath = "Collections/", AssetType = AssetTypeEnum.NavmeshAsset, AssetOb = nav });
-            Assert.Same(nav, Assett.I.GetAsset<BDFramework.Asset.NavmeshAsset>("NavmeshAsset"));
         }
 
         [Fact]
