@@ -537,7 +537,7 @@ public class Gameing : MonoBehaviour
     public  void ShowDoubleTime()
     {
         // Pads minutes and seconds below 10 with a leading zero.
-        if (DoubleIntMinutes > 10 && DoubleSecound >10)
+        if (DoubleIntMinutes >= 10 && DoubleSecound >=10)
         {
             DoubleTime.text = DoubleIntMinutes.ToString() + ":" + DoubleSecound.ToString();
         }
@@ -545,7 +545,7 @@ public class Gameing : MonoBehaviour
         {
                 DoubleTime.text = "0" + DoubleIntMinutes.ToString() + ":0" + DoubleSecound.ToString();
         }
-        else if (DoubleIntMinutes > 10 && DoubleSecound < 10)
+        else if (DoubleIntMinutes >= 10 && DoubleSecound < 10)
         {
             DoubleTime.text = DoubleIntMinutes.ToString() + ":0" + DoubleSecound.ToString();
 
@@ -561,7 +561,7 @@ public class Gameing : MonoBehaviour
     /// </summary>
     public void ShowBigTime()
     {
-        if (BigIntMinutes > 10 && BigSecound > 10)
+        if (BigIntMinutes >= 10 && BigSecound >= 10)
         {
             BigTime.text = BigIntMinutes.ToString() + ":" + BigSecound.ToString();
         }
@@ -569,9 +569,9 @@ public class Gameing : MonoBehaviour
         {
             BigTime.text = "0" + BigIntMinutes.ToString() + ":0" + BigSecound.ToString();
         }
-        else if (BigIntMinutes > 10 && BigSecound < 10)
+        else if (BigIntMinutes >= 10 && BigSecound < 10)
         {
-            BigTime.text = DoubleIntMinutes.ToString() + ":0" + BigSecound.ToString();
+            BigTime.text = BigIntMinutes.ToString() + ":0" + BigSecound.ToString();
 
         }
         else

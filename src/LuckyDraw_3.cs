@@ -259,6 +259,7 @@ public class LuckyDraw_3:MonoBehaviour
 		{
 			Destroy(Models[i].gameObject);
 		}
+		Models.Clear();
 
 		Tables tables = Config.I.GameTables;
 		//现获取archive存档

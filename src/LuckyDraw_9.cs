@@ -116,13 +116,14 @@ public class LuckyDraw_9 : MonoBehaviour
             IsTrue = true;
         }
 
-        // A pick hides every hand and stops all coroutines on this component, which also ends the
-        // recursive wave chains.
+        // A pick hides every hand, puts it upright and stops all coroutines on this component,
+        // which also ends the recursive wave chains.
         if (IsPlayerClick)
         {
             for (int i = 0; i < m_ItemEx.m_ItemList.Count; i++)
             {
                 m_ItemEx.m_ItemList[i].EnityGb.transform.Find("Hand").gameObject.SetActive(false);
+                m_ItemEx.m_ItemList[i].EnityGb.transform.Find("Hand").localRotation = Quaternion.identity;
                 StopAllCoroutines();
             }
             IsPlayerClick = false;
@@ -308,7 +309,7 @@ public class LuckyDraw_9 : MonoBehaviour
             }
         }
 		
-        // Once three picks are made all chests stop responding until VideoCount re-enables them.
+        // Once three picks are made all chests stop responding until VideoCount re-enables the unopened ones.
         if (Count >= 3)
         {
             //3次停止所有点击
@@ -472,7 +473,7 @@ public class LuckyDraw_9 : MonoBehaviour
 
         for (int i = 0; i < m_ItemEx.m_ItemList.Count; i++)
         {
-            m_ItemEx.m_ItemList[i].EnityGb.GetComponent<Button>().enabled = true;
+            m_ItemEx.m_ItemList[i].EnityGb.GetComponent<Button>().enabled = !m_ItemEx.m_ItemList[i].IsClick;
         }
 
 

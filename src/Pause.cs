@@ -27,20 +27,20 @@ public class Pause : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each leg tweens for 1.5 s and then starts the opposite leg, so the loop runs until the
-    /// object is disabled and its coroutines stop.
+    /// Each leg tweens for 1.5 s of real time, so it runs while time scale is 0, and then starts the
+    /// opposite leg; the loop runs until the object is disabled and its coroutines stop.
     /// </summary>
     IEnumerator MoveRight() {
         Vector3 tagPos = tag2.GetComponent<RectTransform>().anchoredPosition3D;
-        Hand.GetComponent<RectTransform>().DOAnchorPos3D(tagPos, 1.5f).SetEase(Ease.Linear);
-        yield return new WaitForSeconds(1.5f);
+        Hand.GetComponent<RectTransform>().DOAnchorPos3D(tagPos, 1.5f).SetEase(Ease.Linear).SetUpdate(true);
+        yield return new WaitForSecondsRealtime(1.5f);
         StartCoroutine(MoveLeft());
     }
 
     IEnumerator MoveLeft() {
         Vector3 tagPos = tag1.GetComponent<RectTransform>().anchoredPosition3D;
-        Hand.GetComponent<RectTransform>().DOAnchorPos3D(tagPos, 1.5f).SetEase(Ease.Linear);
-        yield return new WaitForSeconds(1.5f);
+        Hand.GetComponent<RectTransform>().DOAnchorPos3D(tagPos, 1.5f).SetEase(Ease.Linear).SetUpdate(true);
+        yield return new WaitForSecondsRealtime(1.5f);
         StartCoroutine(MoveRight());
     }
 

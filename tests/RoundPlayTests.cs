@@ -140,6 +140,9 @@ namespace Tests
             Assert.Equal(1, Time.timeScale);
             Host.Wait(0.7f);
             Assert.Equal(0, Time.timeScale);
+            // the hand swings from tag1 towards tag2 while time is frozen
+            Host.Wait(1);
+            Assert.True(((RectTransform)Host.Find(Hud + "/Pause/Hand").transform).anchoredPosition.x > -250);
             TestGame.Click(Hud + "/Pause/ContinueBtn");
             Assert.Equal(1, Time.timeScale);
             Assert.Null(Host.Find(Hud + "/Pause"));

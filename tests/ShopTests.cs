@@ -120,6 +120,8 @@ namespace Tests
             TestGame.Click(Draw3 + "/PurchaseBtn");
             Host.Wait(0.6f);
             gold = GoldPrizes();
+            // the draw's model list holds no models destroyed by the draw before
+            Assert.DoesNotContain(Host.Find(Draw3).GetComponent<LuckyDraw_3>().Models, m => m == null);
             Assert.Equal(before - 200 + 200 * gold, Data.PlayGoldNum);
             Assert.Equal(shards + 5 * (3 - gold), Shards());
             Assert.Equal("300", Text(Draw3 + "/PurchaseBtn/Text"));
@@ -179,6 +181,12 @@ namespace Tests
                 // the video button's click cooldown (0.5 s) runs out
                 Host.Wait(0.6f);
                 if (round < 2) TestGame.Click(Draw9 + "/VideoBtn");
+                if (round == 0)
+                {
+                    // an opened chest pays no second time after the video
+                    Tap(Draw9 + "/Items", 0);
+                    Assert.Equal("3", Text(Draw9 + "/Count_Player"));
+                }
             }
             Assert.Null(Host.Find(Draw9 + "/VideoBtn"));
             // each opened chest shows the prize it paid

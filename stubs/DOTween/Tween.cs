@@ -1,7 +1,8 @@
 // This project's replacement for DOTween (namespace DG.Tweening): own code written from the calls the game
 // makes, not DOTween's. Tween types, settings, eases and the hidden runner that advances every live tween
-// once per engine frame (in Update, by the scaled Time.deltaTime). Tweens auto-kill when complete, and
-// "safe mode" kills silently a tween whose target was destroyed. The default ease is OutQuad.
+// once per engine frame (in Update, by the scaled Time.deltaTime, or the unscaled one after SetUpdate(true)).
+// Tweens auto-kill when complete, and "safe mode" kills silently a tween whose target was destroyed. The
+// default ease is OutQuad.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,13 +22,14 @@ namespace DG.Tweening
         FastBeyond360,
     }
 
-    /// <summary>A running tween. Created by the DO... shortcuts; configured by SetEase / SetLoops.</summary>
+    /// <summary>A running tween. Created by the DO... shortcuts; configured by SetEase / SetLoops / SetUpdate.</summary>
     public abstract class Tween
     {
         internal Object target;            // safe mode: killed when this is destroyed (Unity null)
         internal float duration;
         internal Ease ease = Ease.OutQuad;
         internal int loops = 1;            // -1 = forever
+        internal bool independentUpdate;   // advanced by unscaled time
         internal float elapsed;
         internal bool active = true;
         internal int createdFrame;         // not advanced on the frame it was created
@@ -117,6 +119,13 @@ namespace DG.Tweening
             if (t != null) t.loops = loops < 0 ? -1 : (loops == 0 ? 1 : loops);
             return t;
         }
+
+        /// <summary>isIndependentUpdate: the tween runs on unscaled time (it goes on while timeScale is 0).</summary>
+        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
+        {
+            if (t != null) t.independentUpdate = isIndependentUpdate;
+            return t;
+        }
     }
 
     /// <summary>Standard easing curves on progress 0..1.</summary>
@@ -155,14 +164,14 @@ namespace DG.Tweening
         private void Update()
         {
             if (s_Instance != this) return;
-            float dt = Time.deltaTime;
+            float dt = Time.deltaTime, udt = Time.unscaledDeltaTime;
             int frame = Time.frameCount;
             int count = s_Tweens.Count;           // tweens added during this pass wait for the next frame
             for (int i = 0; i < count; i++)
             {
                 Tween t = s_Tweens[i];
                 if (t.createdFrame == frame) continue;
-                t.Advance(dt);
+                t.Advance(t.independentUpdate ? udt : dt);
             }
             s_Tweens.RemoveAll(t => !t.active || t.target == null);
         }

@@ -1,6 +1,7 @@
 // Part of the stand-in for the Unity engine (this project's own code, not Unity's): coroutines and the
-// values they yield: Coroutine, YieldInstruction, WaitForSeconds (scaled time), WaitForFixedUpdate,
-// AsyncOperation and ResourceRequest; and the scheduler that resumes them each frame.
+// values they yield: Coroutine, YieldInstruction, WaitForSeconds (scaled time), WaitForSecondsRealtime
+// (unscaled time), WaitForFixedUpdate, AsyncOperation and ResourceRequest; and the scheduler that resumes
+// them each frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,6 +14,12 @@ namespace UnityEngine
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public sealed class WaitForSecondsRealtime
+    {
+        internal readonly float m_Seconds;
+        public WaitForSecondsRealtime(float time) { m_Seconds = time; }
     }
 
     public sealed class WaitForFixedUpdate : YieldInstruction { }
@@ -97,7 +104,7 @@ namespace UnityEngine
 
     internal static class CoroutineRunner
     {
-        internal enum Wait { None, NextFrame, Seconds, FixedUpdate, Child, Operation }
+        internal enum Wait { None, NextFrame, Seconds, Realtime, FixedUpdate, Child, Operation }
 
         static readonly List<Coroutine> s_All = new List<Coroutine>();
         static readonly List<KeyValuePair<AsyncOperation, int>> s_PendingOps = new List<KeyValuePair<AsyncOperation, int>>();
@@ -199,6 +206,10 @@ namespace UnityEngine
                     co.m_Wait = Wait.Seconds;
                     co.m_ResumeAt = Time.s_Time + w.m_Seconds;
                     return false;
+                case WaitForSecondsRealtime r:
+                    co.m_Wait = Wait.Realtime;
+                    co.m_ResumeAt = Time.s_UnscaledTime + r.m_Seconds;
+                    return false;
                 case WaitForFixedUpdate _:
                     co.m_Wait = Wait.FixedUpdate;
                     co.m_Stamp = s_FixedSteps;
@@ -245,7 +256,7 @@ namespace UnityEngine
             Compact();
         }
 
-        /// <summary>After Update: yield null, WaitForSeconds, finished operations.</summary>
+        /// <summary>After Update: yield null, WaitForSeconds(Realtime), finished operations.</summary>
         internal static void ResumeUpdate()
         {
             int frame = Time.frameCount;
@@ -257,6 +268,7 @@ namespace UnityEngine
                 {
                     case Wait.NextFrame: go = co.m_Stamp < frame; break;
                     case Wait.Seconds: go = co.m_Stamp < frame && Time.s_Time >= co.m_ResumeAt - 1e-6; break;
+                    case Wait.Realtime: go = co.m_Stamp < frame && Time.s_UnscaledTime >= co.m_ResumeAt - 1e-6; break;
                     case Wait.Operation: go = co.m_Stamp < frame && co.m_WaitOp.isDone; break;
                     case Wait.Child: go = co.m_WaitChild.m_Done && co.m_Stamp < frame; break;
                     default: go = false; break;

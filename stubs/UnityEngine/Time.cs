@@ -10,6 +10,7 @@ namespace UnityEngine
         internal static double s_UnscaledTime;
         internal static double s_FixedTime;
         internal static float s_DeltaTime;
+        static float s_UnscaledDeltaTime;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
         static float s_TimeScale = 1f;
@@ -19,6 +20,9 @@ namespace UnityEngine
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
         /// <summary>Scaled seconds since the start (the fixed-step time inside FixedUpdate).</summary>
         public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
+
+        /// <summary>Seconds since the last frame, whatever timeScale is.</summary>
+        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
 
         public static float fixedDeltaTime { get { return s_FixedDeltaTime; } }
 
@@ -42,6 +46,7 @@ namespace UnityEngine
         {
             if (dt < 0f || float.IsNaN(dt)) dt = 0f;
             s_FrameCount++;
+            s_UnscaledDeltaTime = dt;
             s_DeltaTime = dt * s_TimeScale;
             s_Time += s_DeltaTime;
             s_UnscaledTime += dt;
@@ -50,7 +55,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_Time = s_UnscaledTime = s_FixedTime = 0;
-            s_DeltaTime = 0f;
+            s_DeltaTime = s_UnscaledDeltaTime = 0f;
             s_FrameCount = 0;
             s_InFixedStep = false;
             s_TimeScale = 1f;
