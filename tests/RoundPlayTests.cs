@@ -81,6 +81,29 @@ namespace Tests
         }
 
         [Fact]
+        public void CreaturesAndPropsLeaveAtTheFarSideAt24FramesASecond()
+        {
+            EnterRound();
+            KeepAway();
+            var corners = GameObject.Find("Main Camera").GetComponent<TestCameraFourConners>().Images;
+            float left = corners[1].anchoredPosition.x, right = corners[3].anchoredPosition.x;
+            EngineHost.Run(30, 1f / 24);   // 1.25 units a frame at speed 30
+            foreach (var go in EngineHost.AllGameObjects)
+            {
+                float x = ((RectTransform)go.transform).anchoredPosition.x;
+                if (go.GetComponent<EnemyAI>() != null) Assert.InRange(x, left - 101.25f, right + 101.25f);
+                if (go.GetComponent<PropAI>() != null) Assert.InRange(x, left - 1.25f, right + 1.25f);
+            }
+            // the lanes the creatures crossed keep their ends
+            for (int n = 0; n < 20; n++)
+                foreach (int row in new[] { 1, 2 })
+                {
+                    Assert.Equal(left, SaiDaoMgr.I.GetSaidao(row).StartPoint.x, 3);
+                    Assert.Equal(right, SaiDaoMgr.I.GetSaidao(row).EndPoint.x, 3);
+                }
+        }
+
+        [Fact]
         public void EatingLowerEnemiesAddsExperienceAndLevelsUpAtTheThreshold()
         {
             EnterRound();
@@ -129,6 +152,32 @@ namespace Tests
             Assert.Equal(x, Player.rtf.anchoredPosition3D.x, 3);
             var corners = GameObject.Find("Main Camera").GetComponent<TestCameraFourConners>().Images;
             Assert.True(x < corners[2].anchoredPosition.x);
+        }
+
+        [Fact]
+        public void ATouchHeldFromBeforeTheRoundDoesNotMoveThePlayer()
+        {
+            TestGame.BootToMenu();
+            TestGame.Click(TestGame.Canvas + "GameUIPanel(Clone)/StartBtn");
+            Host.Wait(5.1f);
+            // the finger comes down on the slot machine and stays down as the round starts
+            Input.SetTouch(TouchPhase.Began, new Vector2(540, 960));
+            Host.Wait(Host.FrameStep);
+            Input.ClearTouches();
+            TestGame.Click(Hud + "/ChoujiangPanel/CloseBtn");
+            Host.Wait(0.6f);
+            Vector3 start = Player.rtf.anchoredPosition3D;
+            for (int x = 560; x <= 640; x += 20)
+            {
+                Input.SetTouch(TouchPhase.Moved, new Vector2(x, 960));
+                Host.Wait(Host.FrameStep);
+            }
+            Input.SetTouch(TouchPhase.Ended, new Vector2(640, 960));
+            Host.Wait(Host.FrameStep);
+            Input.ClearTouches();
+            Assert.Equal(start, Player.rtf.anchoredPosition3D);
+            Host.Drag(540, 960, 640, 960);
+            Assert.True(Player.rtf.anchoredPosition3D.x > start.x);
         }
 
         [Fact]

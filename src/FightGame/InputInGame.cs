@@ -129,7 +129,7 @@ namespace FightGame
             // they keep the old values until this runs again.
             CheckRayCast();
         }
-        private void OnDisable()
+        private void OnDestroy()
         {
             Inputt.I.OnPressDownEvent -= BeginMove; ;
             Inputt.I.OnPressMoveEvent -= Move;
@@ -233,7 +233,8 @@ namespace FightGame
             }
 
 
-            if (StartLisPlayerMove)
+            // A move with no accepted press (LastTargetPos still at negative infinity) is ignored.
+            if (StartLisPlayerMove && !float.IsNegativeInfinity(LastTargetPos.x))
             {
 
                 // The first move event of a drag only records the starting direction and position

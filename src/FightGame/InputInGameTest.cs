@@ -36,6 +36,13 @@ namespace FightGame
             Inputt.I.OnPressUpEvent += MoveStop;
         }
 
+        private void OnDestroy()
+        {
+            Inputt.I.OnPressDownEvent -= BeginMove;
+            Inputt.I.OnPressMoveEvent -= Move;
+            Inputt.I.OnPressUpEvent -= MoveStop;
+        }
+
         // Use this for initialization
         void Start()
         {
@@ -78,7 +85,8 @@ namespace FightGame
 
         public void Move(float x, float y)
         {
-            if (ClickUI.CLICK == GameState.m_ClickUI)
+            // A move with no accepted press (LastTargetPos still at negative infinity) is ignored.
+            if (ClickUI.CLICK == GameState.m_ClickUI || float.IsNegativeInfinity(LastTargetPos.x))
             {
                 return;
             }

@@ -269,9 +269,10 @@ namespace FightGame
                 offlinerankdata = new PlayerData();
 
                 // Table index _rankid-2-i is the entry for rank _rankid-1-i, which holds only if
-                // the Rank values in the table run 1, 2, 3 and so on in order.
-                offlinerankdata.Rankid = BDFramework.Config.I.GameTables.TbRank.DataList[_rankid - 1 - 1 - i].Rank;
-                offlinerankdata.PlayerRankScore = BDFramework.Config.I.GameTables.TbRank.DataList[_rankid - 1 - 1 - i].Score;
+                // the Rank values in the table run 1, 2, 3 and so on in order; above rank 1 the
+                // first entry is used again.
+                offlinerankdata.Rankid = BDFramework.Config.I.GameTables.TbRank.DataList[System.Math.Max(_rankid - 1 - 1 - i, 0)].Rank;
+                offlinerankdata.PlayerRankScore = BDFramework.Config.I.GameTables.TbRank.DataList[System.Math.Max(_rankid - 1 - 1 - i, 0)].Score;
                 offlinerankdata.PlayerName = RankUI.GenerateSurname();
 
                 RankData.Add(offlinerankdata);
@@ -502,8 +503,8 @@ namespace FightGame
             {
                 offlinerankdata = new PlayerData();
 
-                offlinerankdata.Rankid = BDFramework.Config.I.GameTables.TbRank.DataList[_rankid - 1 - 1 - i].Rank;
-                offlinerankdata.PlayerRankScore = BDFramework.Config.I.GameTables.TbRank.DataList[_rankid - 1 - 1 - i].Score;
+                offlinerankdata.Rankid = BDFramework.Config.I.GameTables.TbRank.DataList[System.Math.Max(_rankid - 1 - 1 - i, 0)].Rank;
+                offlinerankdata.PlayerRankScore = BDFramework.Config.I.GameTables.TbRank.DataList[System.Math.Max(_rankid - 1 - 1 - i, 0)].Score;
                 offlinerankdata.PlayerName = RankUI.GenerateSurname();
 
                 RankData.Add(offlinerankdata);

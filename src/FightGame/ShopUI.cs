@@ -1124,9 +1124,7 @@ namespace FightGame
                 PlayerArchive Player = Archive.I.GetArchive<PlayerArchive>();
                 SkinData Data = new SkinData();
 
-                // These placeholder GameObjects are created in the scene and then replaced by the
-                // item reference, so each call leaves an empty object behind.
-                GameObject skinobj = new GameObject();
+                GameObject skinobj = null;
                 //显示已装备,重置其他数据
                 for (int i = 0; i < m_SkinEx.ItemDatas.Count; i++)
                 {
@@ -1194,7 +1192,7 @@ namespace FightGame
                 WeaponData Data = new WeaponData();
 
 
-                GameObject weaponobj = new GameObject();
+                GameObject weaponobj = null;
                 Debug.Log(1);
                 //显示已装备,重置其他数据
                 for (int i = 0; i < m_WeaponEx.ItemDatas.Count; i++)

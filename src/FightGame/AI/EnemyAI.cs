@@ -77,32 +77,31 @@ namespace FightGame.AI
 			if (MoveDir)
 			{
 				StartPoint = ex.StartPoint;
-				if(ex.EndPoint.x > 0)
+				EndPoint = ex.EndPoint;
+				if(EndPoint.x > 0)
                 {
-					// Pushes the end 100 units past the lane edge so the creature leaves the
-					// screen before it is removed. This writes into ex itself, so each reuse of
-					// the same lane moves that end 100 further out.
-					ex.EndPoint.x += 100;
+					// Pushes this creature's end 100 units past the lane edge so it leaves the
+					// screen before it is removed; the shared lane data itself stays as it is.
+					EndPoint.x += 100;
                 }
 				else
                 {
-					ex.EndPoint.x -= 100;
+					EndPoint.x -= 100;
 				}
-				EndPoint = ex.EndPoint;
 				MoveDirection = rtf.right;
 			}
 			else {
 				StartPoint = ex.EndPoint;
+				EndPoint = ex.StartPoint;
 
-				if (ex.StartPoint.x > 0)
+				if (EndPoint.x > 0)
 				{
-					ex.StartPoint.x += 100;
+					EndPoint.x += 100;
 				}
 				else
 				{
-					ex.StartPoint.x -= 100;
+					EndPoint.x -= 100;
 				}
-				EndPoint = ex.StartPoint;
 				MoveDirection =- rtf.right;
 
 			}
@@ -154,9 +153,9 @@ namespace FightGame.AI
 
 		void CheckIsOut()
         {
-			// Removed when within 0.3 of the end point; the speed has to stay small enough per
-			// frame not to step past this radius.
-			if (Vector3.Distance(EndPoint, rtf.anchoredPosition3D) < 0.3f)
+			// Removed when within 0.3 of the end point or past it, so a large step per frame
+			// cannot carry it beyond.
+			if (Vector3.Dot(EndPoint - rtf.anchoredPosition3D, MoveDirection) < 0.3f)
 			{
 				DestroySelf();
 			}

@@ -180,9 +180,9 @@ namespace FightGame.AI
 
         private void CheckIsOut()
         {
-            // Because movement is per frame, a large speed or frame time can step past the 0.3
-            // window, and then the prop keeps going and is never destroyed.
-            if (Vector3.Distance(EndPoint, rtf.anchoredPosition3D) < 0.3f)
+            // Removed when within 0.3 of the end point or past it, so a large speed or frame
+            // time cannot carry it beyond.
+            if (Vector3.Dot(EndPoint - rtf.anchoredPosition3D, MoveDirection) < 0.3f)
             {
                 DestroySelf();
             }

@@ -218,7 +218,7 @@ namespace FightGame.AI
             StartCreatAIBol = true;
             m_EnemyCreatState = EnemyCreatState.COMMON;
 
-            CurPropStartTime = LastPropStartTime = 0;
+            CurStageStartTime = LastPropStartTime = 0;
             StartCreatPropAI = true;
         }
 
