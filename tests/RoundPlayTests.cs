@@ -94,7 +94,7 @@ namespace Tests
                 if (go.GetComponent<EnemyAI>() != null) Assert.InRange(x, left - 101.25f, right + 101.25f);
                 if (go.GetComponent<PropAI>() != null) Assert.InRange(x, left - 1.25f, right + 1.25f);
             }
-            // the lanes the creatures crossed keep their ends
+            // the lanes the creatures crossed keep their ends (GetSaidao picks one of a row's lanes at random)
             for (int n = 0; n < 20; n++)
                 foreach (int row in new[] { 1, 2 })
                 {
