@@ -116,7 +116,7 @@ namespace FightGame
         /// </summary>
         public void RefreshUI()
         {
-            PA = (BDFramework.Archive.I.GetArchive<PlayerArchive>() as PlayerArchive);
+            PA = BDFramework.Archive.I.GetArchive<PlayerArchive>();
             IsOpenSound = PA.m_PlayerData.PlayerSetSound;
             SoundBtn.SetActive(false);
             ShockBtn.SetActive(false);
@@ -161,7 +161,7 @@ namespace FightGame
         public void SetSound()
         {
             Sound.I.PlaySound("button");
-            PA = (BDFramework.Archive.I.GetArchive<PlayerArchive>() as PlayerArchive);
+            PA = BDFramework.Archive.I.GetArchive<PlayerArchive>();
             // Flips the saved setting; the "No" mark is shown when the new value is true.
             bool openNo = !PA.m_PlayerData.PlayerSetSound;
             PA.m_PlayerData.PlayerSetSound = openNo;
@@ -179,7 +179,7 @@ namespace FightGame
         public void setVibration()
         {
             Sound.I.PlaySound("button");
-            PlayerArchive pa = (BDFramework.Archive.I.GetArchive<PlayerArchive>() as PlayerArchive);
+            PlayerArchive pa = BDFramework.Archive.I.GetArchive<PlayerArchive>();
             bool openNo = !pa.m_PlayerData.PlayerSetvibration;
             pa.m_PlayerData.PlayerSetvibration = openNo;
             if (openNo)

@@ -78,7 +78,7 @@ namespace FightGame
 
         private void Awake()
         {
-            Inputt.I.OnPressDownEvent += BeginMove; ;
+            Inputt.I.OnPressDownEvent += BeginMove;
             Inputt.I.OnPressMoveEvent += Move;
             Inputt.I.OnPressUpEvent += MoveStop;
 
@@ -131,7 +131,7 @@ namespace FightGame
         }
         private void OnDestroy()
         {
-            Inputt.I.OnPressDownEvent -= BeginMove; ;
+            Inputt.I.OnPressDownEvent -= BeginMove;
             Inputt.I.OnPressMoveEvent -= Move;
             Inputt.I.OnPressUpEvent -= MoveStop;
             ActionCenter.I.RemoveListener(ActionName.I.Action_Player_Dead, PlayerDead);
@@ -258,7 +258,6 @@ namespace FightGame
                     CurScreenPos.x = x;
                     CurScreenPos.y = y;
                     RectTransformUtility.ScreenPointToLocalPointInRectangle(RectF, CurScreenPos, mCamera, out CurTargetPos);
-                    var templength = (CurTargetPos - LastTargetPos).magnitude;
                     MoveDirection = (CurTargetPos - LastTargetPos).normalized;
                     MoveLenth = (CurTargetPos - LastTargetPos).magnitude;
 

@@ -31,7 +31,7 @@ namespace FightGame
         private bool StartMoveBol = false;
         private void Awake()
         {
-            Inputt.I.OnPressDownEvent += BeginMove; ;
+            Inputt.I.OnPressDownEvent += BeginMove;
             Inputt.I.OnPressMoveEvent += Move;
             Inputt.I.OnPressUpEvent += MoveStop;
         }

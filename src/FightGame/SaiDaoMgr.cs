@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine;
 
 namespace FightGame
 {
@@ -174,7 +173,7 @@ namespace FightGame
                 int index = UnityEngine.Random.Range(0, saidaoDaos.Count); // 随机赛道
                 return saidaoDaos[index];
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 Debug.Log("#@!$");
                 throw;
@@ -201,7 +200,7 @@ namespace FightGame
 
                 return saidaoDaos[index];
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 Debug.Log("#@!$");
                 throw;

@@ -67,9 +67,7 @@ namespace FightGame
             // sprite found there goes into the list for that key.
             for (int i = 0; i < Sprites.Length; i++)
             {
-                Sprite[] p = null;
-
-                p = Resources.LoadAll<Sprite>(Path + Sprites[i]);
+                Sprite[] p = Resources.LoadAll<Sprite>(Path + Sprites[i]);
 
 
                 // LoadAll returns an empty array rather than null for a missing path, so a missing

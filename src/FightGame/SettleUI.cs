@@ -256,7 +256,7 @@ namespace FightGame
         {
             yield return new WaitForSeconds(1f); //等待1秒
 
-            PlayerData offlinerankdata = new PlayerData();
+            PlayerData offlinerankdata;
             PlayerArchive PA = Archive.I.GetArchive<PlayerArchive>();
 
             int _rankid = RankData[RankData.Count - 1].Rankid;
@@ -320,8 +320,7 @@ namespace FightGame
 
             List<PlayerData> TempRankData = new List<PlayerData>(); //临时存储的切换后的排行榜
 
-            PlayerData tempRankItem = new PlayerData();
-            tempRankItem = RankData[5];
+            PlayerData tempRankItem = RankData[5];
             int temp1 = 0;
             // The player entry is taken out and put back after the last entry whose Rankid is not
             // below the player's, which keeps the list ordered by rank.
@@ -344,8 +343,6 @@ namespace FightGame
             {
                 TempRankData[i].Rankid = TempRankData[i].Rankid + 1;
                 Transform _tf1 = ContentRoot.transform.Find((i + 1).ToString());
-
-                var rt1 = _tf1.GetComponent<RectTransform>();
 
                 var rankText1 = _tf1.transform.Find("rank").GetComponent<Text>();
 
@@ -491,7 +488,7 @@ namespace FightGame
         {
             yield return new WaitForSeconds(1f); //等待1秒
 
-            PlayerData offlinerankdata = new PlayerData();
+            PlayerData offlinerankdata;
             PlayerArchive PA = Archive.I.GetArchive<PlayerArchive>();
 
             int _rankid = RankData[RankData.Count - 1].Rankid;
@@ -548,8 +545,7 @@ namespace FightGame
 
             List<PlayerData> TempRankData = new List<PlayerData>(); //临时存储的切换后的排行榜
 
-            PlayerData tempRankItem = new PlayerData();
-            tempRankItem = RankData[5];
+            PlayerData tempRankItem = RankData[5];
             int temp1 = 0;
             RankData.RemoveAt(5); //移除插入的数据块
             for (int i = 0; i < RankData.Count; i++)
@@ -572,8 +568,6 @@ namespace FightGame
                 // Row names continue on from the extra rows added in the first pass, so the index
                 // is shifted by the last row's name minus 9.
                 Transform _tf1 = ContentRoot.transform.Find((i + int.Parse(_name) - 9).ToString());
-
-                var rt1 = _tf1.GetComponent<RectTransform>();
 
                 var rankText1 = _tf1.transform.Find("rank").GetComponent<Text>();
 

@@ -614,8 +614,7 @@ namespace FightGame
                                         if (Player.m_PlayerData.PlayGoldNum >=
                                             int.Parse(Config.I.GameTables.TbDailyPurchase.DataList[j].Price))
                                         {
-                                            int GoldPrice = int.Parse(Config.I.GameTables.TbDailyPurchase.DataList[j].Price);
-                                            LuckyDrawButton_Gold.transform.Find("Text").GetComponent<Text>().text =
+                                                LuckyDrawButton_Gold.transform.Find("Text").GetComponent<Text>().text =
                                                 Config.I.GameTables.TbDailyPurchase.DataList[j].Price;
                                             LuckyDrawButton_Video.SetActive(false);
                                             LuckyDrawButton_Gold.SetActive(true);

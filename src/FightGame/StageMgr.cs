@@ -186,7 +186,7 @@ namespace FightGame
 
         public void StageStart()
         {
-            PlayerArchive pa = (BDFramework.Archive.I.GetArchive<PlayerArchive>() as PlayerArchive);
+            PlayerArchive pa = BDFramework.Archive.I.GetArchive<PlayerArchive>();
 
             // The starting level comes from the saved player data, so camera widening and the
             // max-level check begin from the saved level, not from 1.

@@ -108,7 +108,6 @@ namespace FightGame
 				Sectf.gameObject.SetActive(false);
 				LifeIcon.gameObject.SetActive(false);
 				LvText.text = string.Format("Level {0}", aI.AIId);//等级
-				LvText.text = string.Format("Level {0}", aI.AIId);//等级
 				var size = Icon.sizeDelta;
 				size.x = 174;
 				// Icons 16 high or less get a label twice their height; the font is half the label

@@ -206,18 +206,7 @@ namespace FightGame.AI
 
 		public void ChiProp(PropAI b)
         {
-			if (b.NeedADs)
-			{
-
-
-				ChiPropFuc(b);
-			}
-			else
-			{
-				ChiPropFuc(b);
-
-
-			}
+			ChiPropFuc(b);
 		}
 
 		void ChiPropFuc(PropAI b)

@@ -137,10 +137,8 @@ namespace FightGame.AI
             }
 
             m_AIType = AIType.Prop;
-            var rect = new Vector2(sdm.Height, sdm.Width);
-            // Overrides the lane-based size; every prop is a fixed 12 by 12 regardless of the lane
-            // row.
-            rect = new Vector2(12, 12);
+            // Every prop is a fixed 12 by 12 regardless of the lane row.
+            var rect = new Vector2(12, 12);
             rtf.sizeDelta = rect;
 
             Fang.Att.sizeDelta = rect;
