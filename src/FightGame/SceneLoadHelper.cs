@@ -101,13 +101,12 @@ namespace FightGame
         {
             // Each name in Sprites is a folder under Resources; every sprite found in it is stored
             // under that name.
-            var patch = "Art/Texture/Enemy/";
+            var path = "Art/Texture/Enemy/";
             EnemySpriteEX ex = new EnemySpriteEX();
             ex.Init();
             for (int i = 0; i < Sprites.Length; i++)
             {
-                Sprite[] sprites = null;
-                sprites = Resources.LoadAll<Sprite>(patch + Sprites[i]);
+                Sprite[] sprites = Resources.LoadAll<Sprite>(path + Sprites[i]);
                 // LoadAll returns an empty array, not null, when the folder is missing, so a
                 // missing folder still gets an empty list entry.
                 if (null != sprites)

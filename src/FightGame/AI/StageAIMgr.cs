@@ -33,13 +33,13 @@ namespace FightGame.AI
 
         private List<EnemyAI> DesAIs;
 
-        private List<PropAI> AcitveProps;
+        private List<PropAI> ActiveProps;
 
         private List<PropAI> DesProps;  
 
         //行为委托
         public StartCreatStageAI CreatStageAI;
-        public StopCreatStageAI StropCreatAI;
+        public StopCreatStageAI StopCreatAI;
         public StartCreatStagePlayerAI StartCreatStagePlayer;
         public PlayerChiDoubleProp playerChiDouble;
         public PlayerChiChangeProp playerChiChangeProp;
@@ -135,7 +135,7 @@ namespace FightGame.AI
             HideAIs = new List<EnemyAI>();
             DesAIs = new List<EnemyAI>();
 
-            AcitveProps = new List<PropAI>();
+            ActiveProps = new List<PropAI>();
             DesProps = new List<PropAI>();
             
 
@@ -154,7 +154,7 @@ namespace FightGame.AI
 
             //创建委托
             CreatStageAI += CreatEnemyAI;
-            StropCreatAI += StopCreatAi;
+            StopCreatAI += StopCreatAi;
             StartCreatStagePlayer += CreatPlayerAI;
             playerChiDouble += ChiDouble;
             playerChiChangeProp += ChiChange;
@@ -534,12 +534,12 @@ namespace FightGame.AI
             GameObject x = GameObject.Instantiate(InsOrgin,CreatRoot);
             var c = x.AddComponent<EnemyAI>();
 
-            var taa = BDFramework.Config.I.GameTables.TbSaiDao.DataList.Where(i => i.Id == enemyid).FirstOrDefault();
+            var sd = BDFramework.Config.I.GameTables.TbSaiDao.DataList.Where(i => i.Id == enemyid).FirstOrDefault();
             // Throws a KeyNotFoundException if the row's Prefabname has no icon list in the scene
             // helper.
-            List<EnemySprite> gb = LoadHelp.EnemyIcons.EnemyIcons[taa.Prefabname];
+            List<EnemySprite> enemyIcons = LoadHelp.EnemyIcons.EnemyIcons[sd.Prefabname];
 
-            c.Init(enemyid, ex, x, taa, gb);
+            c.Init(enemyid, ex, x, sd, enemyIcons);
 
             return c;
         }
@@ -549,10 +549,10 @@ namespace FightGame.AI
             GameObject x = GameObject.Instantiate(InsOrgin,CreatRoot);
             var c = x.AddComponent<PlayerAI>();
 
-            var taa = BDFramework.Config.I.GameTables.TbSaiDao.DataList.Where(i => i.Id == playid).FirstOrDefault();
-            List<EnemySprite> gb = LoadHelp.EnemyIcons.EnemyIcons[taa.Prefabname];
+            var sd = BDFramework.Config.I.GameTables.TbSaiDao.DataList.Where(i => i.Id == playid).FirstOrDefault();
+            List<EnemySprite> enemyIcons = LoadHelp.EnemyIcons.EnemyIcons[sd.Prefabname];
 
-            c.Init(playid, ex, x, taa, gb);
+            c.Init(playid, ex, x, sd, enemyIcons);
 
             return c;
         }
@@ -568,11 +568,11 @@ namespace FightGame.AI
             GameObject x = GameObject.Instantiate(InsOrgin,CreatRoot);
             var c = x.AddComponent<PropAI>();
 
-            var taa = BDFramework.Config.I.GameTables.TbSaiDao.DataList.Where(i => i.Id == enemyid).FirstOrDefault();
-            List<EnemySprite> gb = LoadHelp.EnemyIcons.EnemyIcons[taa.Prefabname];
+            var sd = BDFramework.Config.I.GameTables.TbSaiDao.DataList.Where(i => i.Id == enemyid).FirstOrDefault();
+            List<EnemySprite> enemyIcons = LoadHelp.EnemyIcons.EnemyIcons[sd.Prefabname];
 
             // Argument order here must match the indexes PropAI.Init reads.
-            c.Init(enemyid, ex, x, taa, gb,sx,ads);
+            c.Init(enemyid, ex, x, sd, enemyIcons,sx,ads);
 
             return c;
         }
@@ -720,16 +720,11 @@ namespace FightGame.AI
             SaidaoEx saidaodata1 = GetSaidaoData(randomEnemyID);
 
             var k = InsPropAI(randomEnemyID, saidaodata,saidaodata1,ads);
-            AcitveProps.Add((PropAI)k);
+            ActiveProps.Add(k);
         }
 
         public void KillAllEnemy()
         {
-            var g = 0;
-            foreach(var o in mAllEnemys)
-            {
-                g += o.Exp;
-            }
             // Goes from the end because eating an enemy is expected to remove it from mAllEnemys.
             for(int i= mAllEnemys.Count-1;i>=0;i--)    
             {
@@ -749,7 +744,7 @@ namespace FightGame.AI
 
         public void DesOb(PropAI e)
         {
-            AcitveProps.Remove(e);
+            ActiveProps.Remove(e);
         }
 
         public enum EnemyCreatState 
