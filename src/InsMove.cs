@@ -61,7 +61,7 @@ public class InsMove : MonoBehaviour
         // Within 5 units of B it snaps back to A, so the path repeats.
         if (Distance < 5)
         {
-            gameObject.gameObject.GetComponent<RectTransform>().anchoredPosition = A;
+            gameObject.GetComponent<RectTransform>().anchoredPosition = A;
         }
         if (StartPlayDongzuo)
         {

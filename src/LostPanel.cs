@@ -73,9 +73,8 @@ public class LostPanel : MonoBehaviour
   
         // time counts seconds since RefreshUI. The fill falls from 1 to 0 over 5 seconds.
         time += Time.deltaTime;
-        TempTime-= time;
         // Once past 5 seconds, this switch repeats every frame until the panel is closed.
-        if (time>5f)
+        if (time>Duation)
         {
             FightGame.GameState.m_ClickUI = FightGame.ClickUI.CLICK;
             BDFramework.UI.I.ShowUI(BDFramework.Core.UIName.SettleUI);
@@ -83,13 +82,11 @@ public class LostPanel : MonoBehaviour
         }
         else
         {
-            TempTime -= time;
-            CountDown.fillAmount = (5 - time) / 5;
+            CountDown.fillAmount = (Duation - time) / Duation;
         }
 
-        // TempTime is recomputed from time here, so the subtractions above do not carry over.
         // Example: time 1.2 leaves 3.8, shown as 4.
-        TempTime = 5f - time;
+        TempTime = Duation - time;
         CountDownTime = Mathf.CeilToInt(TempTime);
 
         
@@ -100,12 +97,12 @@ public class LostPanel : MonoBehaviour
     {
         IsFirstShowBol = true;
         Is = true;
-        TempTime = 5f;
+        TempTime = Duation;
         CurTime = LastTime= 0;
     }
     public void RefreshUI()
     {
-        TempTime = 5f;
+        TempTime = Duation;
         time = 0;
         var PA = BDFramework.Archive.I.GetArchive<BDFramework.Core.PlayerArchive>();
         var SA = BDFramework.Assett.I.GetAsset<BDFramework.Asset.SpriteAsset>("SpriteAsset");

@@ -44,7 +44,6 @@ public class TextSpacing : BaseMeshEffect {
         List<UIVertex> vertexList = new List<UIVertex>();
         vh.GetUIVertexStream(vertexList);
 
-        int indexCount = vh.currentIndexCount;
 
         // Lines are split only on '\n'; every line but the last also counts its newline as one
         // character, which keeps later lines' vertex starts aligned.
