@@ -323,11 +323,11 @@ public class Gameing : MonoBehaviour
             doubleTime += Time.deltaTime;
              // Remaining time for display. Example: p_DoubleTime 75 and doubleTime 3.4 give floor
              // 3, then 72 left, which is 1 minute and 12 seconds, shown as "01:12".
-             var value1 = Mathf.Floor(doubleTime);
-            var tempMinutes = p_DoubleTime - value1;
-            var MinMinutes = tempMinutes / 60;
-            DoubleIntMinutes = Mathf.Floor(MinMinutes);
-            DoubleSecound = tempMinutes - DoubleIntMinutes * 60;
+             var passedSeconds = Mathf.Floor(doubleTime);
+            var leftSeconds = p_DoubleTime - passedSeconds;
+            var leftMinutes = leftSeconds / 60;
+            DoubleIntMinutes = Mathf.Floor(leftMinutes);
+            DoubleSecound = leftSeconds - DoubleIntMinutes * 60;
             // Expiry is checked before the restart flag. doubleCount is zeroed so the next pickup
             // counts as a first one.
             if (doubleTime >= p_DoubleTime)
@@ -356,11 +356,11 @@ public class Gameing : MonoBehaviour
             JianYan.SetActive(false);
             bigTime += Time.deltaTime;
             
-            var value1 = Mathf.Floor(bigTime);
-            var tempMinutes = p_BigTime - value1;
-            var MinMinutes = tempMinutes / 60;
-            BigIntMinutes = Mathf.Floor(MinMinutes);
-            BigSecound = tempMinutes - BigIntMinutes * 60;
+            var passedSeconds = Mathf.Floor(bigTime);
+            var leftSeconds = p_BigTime - passedSeconds;
+            var leftMinutes = leftSeconds / 60;
+            BigIntMinutes = Mathf.Floor(leftMinutes);
+            BigSecound = leftSeconds - BigIntMinutes * 60;
             if (bigTime >= p_BigTime)
             {
                 IsBig = false;
@@ -426,17 +426,14 @@ public class Gameing : MonoBehaviour
             IsPlayerDath = false;
             ChouCao = false;
             IsPause = false;
-            IsPlayerWin = false;
             Max.SetActive(false);
             DoubleObj.SetActive(false);
             CombeObj.SetActive(false);
             BigObj.SetActive(false);
-            CombeObj.SetActive(false);
             MoreIns.SetActive(false);
             PauseObj.SetActive(false);
             JianYan.SetActive(true);
             RightHead.SetActive(true);
-            Max.SetActive(false);
             PlayerLevelNow = PA.m_PlayerData.PlayerLevelOpenGame;
             PA.m_PlayerData.PlayerEx = 0;
             ChoujiangPanel.SetActive(true);

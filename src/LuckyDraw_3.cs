@@ -194,10 +194,9 @@ public class LuckyDraw_3:MonoBehaviour
 		m_Gold.text = playerArchive.m_PlayerData.PlayGoldNum.ToString();
 
 		Tables tables = Config.I.GameTables;
-		Archive.I.GetArchive<LoginTimeArchive>();
 
 		//获取打开宝箱次数
-		int PurchasePirce = 0 ;
+		int PurchasePrice = 0 ;
 		// Each refresh counts as one draw. The count is capped at 5, so every draw after the fifth
 		// looks up the price row with Count 5.
 		playerArchive.m_PlayerData.PlayerLuckCount++;
@@ -205,20 +204,20 @@ public class LuckyDraw_3:MonoBehaviour
 		{
 			playerArchive.m_PlayerData.PlayerLuckCount = 5;
 		}
-		// If no row matches the count, PurchasePirce stays 0, so any gold total passes the check
+		// If no row matches the count, PurchasePrice stays 0, so any gold total passes the check
 		// below and the purchase button is shown.
 		for (int i = 0; i < tables.TbDailyPurchase.DataList.Count; i++)
 		{
 			if (playerArchive.m_PlayerData.PlayerLuckCount == tables.TbDailyPurchase.DataList[i].Count)
 			{
-				PurchasePirce = int.Parse(tables.TbDailyPurchase.DataList[i].Price);
+				PurchasePrice = int.Parse(tables.TbDailyPurchase.DataList[i].Price);
 				PurchaseBtn.transform.Find("Text").GetComponent<Text>().text = tables.TbDailyPurchase.DataList[i].Price;
 			}
 		}
 
 		// The purchase button is shown only when the player has enough gold. Otherwise the video
 		// button is shown in its place.
-		if (playerArchive.m_PlayerData.PlayGoldNum >= PurchasePirce)
+		if (playerArchive.m_PlayerData.PlayGoldNum >= PurchasePrice)
 		{
 			PurchaseBtn.SetActive(true);
 			VideoBtn.SetActive(false);
@@ -266,27 +265,27 @@ public class LuckyDraw_3:MonoBehaviour
 		var playerArchive = Archive.I.GetArchive<PlayerArchive>();
 
 		//获取打开宝箱次数
-		int PurchasePirce = 0;
+		int PurchasePrice = 0;
 		for (int i = 0; i < tables.TbDailyPurchase.DataList.Count; i++)
 		{
 			if (playerArchive.m_PlayerData.PlayerLuckCount == tables.TbDailyPurchase.DataList[i].Count)
 			{
-				PurchasePirce = int.Parse(tables.TbDailyPurchase.DataList[i].Price);
+				PurchasePrice = int.Parse(tables.TbDailyPurchase.DataList[i].Price);
 				break;
 			}
 		}
 
 		// Gold is deducted only when it covers the price. With too little gold the draw still
 		// runs, which the video path depends on.
-		if (playerArchive.m_PlayerData.PlayGoldNum >= PurchasePirce)
+		if (playerArchive.m_PlayerData.PlayGoldNum >= PurchasePrice)
 		{
-			playerArchive.m_PlayerData.PlayGoldNum -=PurchasePirce;
+			playerArchive.m_PlayerData.PlayGoldNum -=PurchasePrice;
 			m_Gold.text = playerArchive.m_PlayerData.PlayGoldNum.ToString();
-			StartCoroutine(LucyAndShow());
+			StartCoroutine(LuckyAndShow());
 		}
 		else
 		{
-			StartCoroutine(LucyAndShow());
+			StartCoroutine(LuckyAndShow());
 		}
 	}
 
@@ -294,7 +293,7 @@ public class LuckyDraw_3:MonoBehaviour
 	/// 总抽取UI的方法
 	/// </summary>
 	/// <returns></returns>
-	IEnumerator LucyAndShow()
+	IEnumerator LuckyAndShow()
 	{
 		// The 0.5 second wait lets the closed chests show before the prizes replace them.
 		yield return new WaitForSeconds(0.5f);
@@ -304,7 +303,7 @@ public class LuckyDraw_3:MonoBehaviour
 		var playerArchive = Archive.I.GetArchive<PlayerArchive>();
 		Tables tables = Config.I.GameTables;
 		//获取打开宝箱次数
-		int PurchasePirce = 0;
+		int PurchasePrice = 0;
 
 		// The count advances after the draw, so the button shown next carries the price for the
 		// following draw.
@@ -317,9 +316,9 @@ public class LuckyDraw_3:MonoBehaviour
 		{
 			if (playerArchive.m_PlayerData.PlayerLuckCount == tables.TbDailyPurchase.DataList[i].Count)
 			{
-				PurchasePirce = int.Parse(tables.TbDailyPurchase.DataList[i].Price);
+				PurchasePrice = int.Parse(tables.TbDailyPurchase.DataList[i].Price);
 
-				if (playerArchive.m_PlayerData.PlayGoldNum >= PurchasePirce)
+				if (playerArchive.m_PlayerData.PlayGoldNum >= PurchasePrice)
 				{
 					PurchaseBtn.SetActive(true);
 					VideoBtn.SetActive(false);
@@ -368,7 +367,7 @@ public class LuckyDraw_3:MonoBehaviour
 
 		// isGoods is true only when the inventory starts out empty. In that case the first goods
 		// prize is added directly with no search for an existing entry.
-		bool isGoods = true;
+		bool isGoods;
 
 		if (playerArchive.m_PlayerData.Goods.Count == 0)
 		{
@@ -407,18 +406,18 @@ public class LuckyDraw_3:MonoBehaviour
 						}
 						else
 						{
-							bool iscds = false;
+							bool isFound = false;
 							for (int f = 0; f < playerArchive.m_PlayerData.Goods.Count; f++)
 							{
 								if (playerArchive.m_PlayerData.Goods[f].GoodsId == itemid)
 								{
 									playerArchive.m_PlayerData.Goods[f].Count +=tables.TbChest.DataList[j].Num;
-									iscds = true;
+									isFound = true;
 									break;
 								}
 							}
 
-							if (!iscds)
+							if (!isFound)
 							{
 								GoodsData duixiang = new GoodsData();
 								duixiang.GoodsId = itemid;

@@ -245,21 +245,21 @@ public class LuckyDraw_9 : MonoBehaviour
         for (int i = 0; i < 9; i++)
         {
             GameObject itemGb = Instantiate(Item, Items.transform);
-            ItemData ID = new ItemData();
-            ID.EnityGb = itemGb;
+            ItemData itemData = new ItemData();
+            itemData.EnityGb = itemGb;
             itemGb.transform.Find("Normal").gameObject.SetActive(true);
             itemGb.transform.Find("OpenBox").gameObject.SetActive(false);
-            ID.IsClick = false;
+            itemData.IsClick = false;
             // The instance id is unique among live objects, so it identifies the clicked chest
             // inside m_ItemList.
-            ID.ID = itemGb.GetInstanceID();
+            itemData.ID = itemGb.GetInstanceID();
             itemGb.GetComponent<Button>().onClick.AddListener(() =>
             {
-                extract(ID);
+                extract(itemData);
             });
             
             itemGb.SetActive(true);
-            m_ItemEx.m_ItemList.Add(ID);
+            m_ItemEx.m_ItemList.Add(itemData);
         }
 
         var leftCount = 3-Count;
@@ -271,16 +271,16 @@ public class LuckyDraw_9 : MonoBehaviour
     /// <summary>
     /// 总抽取UI的方法
     /// </summary>
-    public void extract(ItemData ID)
+    public void extract(ItemData itemData)
     {
         // The clicked chest is disabled at once, so each chest can be opened only once per visit.
-        ID.EnityGb.GetComponent<Button>().enabled = false;
+        itemData.EnityGb.GetComponent<Button>().enabled = false;
         IsTrue = false;
         IsPlayerClick = true;
         NoClicktime = 0;
         for (int i = 0; i < m_ItemEx.m_ItemList.Count; i++)
         {
-            if (ID.ID == m_ItemEx.m_ItemList[i].ID)
+            if (itemData.ID == m_ItemEx.m_ItemList[i].ID)
             {
                 m_ItemEx.m_ItemList[i].IsClick = true;
                 m_ItemEx.m_ItemList[i].EnityGb.transform.Find("Hand").GetComponent<RectTransform>().Rotate(new Vector3(0, 0, 0), Space.Self);
@@ -291,8 +291,8 @@ public class LuckyDraw_9 : MonoBehaviour
 
         var leftCount = 3-Count;
         Count_Player.text = leftCount.ToString();
-        Lucky(ID);
-        Show(ID);
+        Lucky(itemData);
+        Show(itemData);
         // After the third pick the video button appears while fewer than two videos are used.
         // After the second video no extra round is offered and the close button is hidden.
         if (Count >= 3)
@@ -320,7 +320,7 @@ public class LuckyDraw_9 : MonoBehaviour
         }
     }
 
-    public void Lucky(ItemData id)
+    public void Lucky(ItemData itemData)
     {
         var playerArchive = Archive.I.GetArchive<PlayerArchive>();
         Tables tables = Config.I.GameTables;
@@ -330,7 +330,7 @@ public class LuckyDraw_9 : MonoBehaviour
 
         Debug.Log(num);
 
-        bool isGoods = true;
+        bool isGoods;
 
         if (playerArchive.m_PlayerData.Goods.Count == 0)
         {
@@ -366,18 +366,18 @@ public class LuckyDraw_9 : MonoBehaviour
                         }
                         else
                         {
-                            bool iscds = false;
+                            bool isFound = false;
                             for (int f = 0; f < playerArchive.m_PlayerData.Goods.Count; f++)
                             {
                                 if (playerArchive.m_PlayerData.Goods[f].GoodsId == itemid)
                                 {
                                     playerArchive.m_PlayerData.Goods[f].Count +=tables.TbChest.DataList[i].Num;
-                                    iscds = true;
+                                    isFound = true;
                                     break;
                                 }
                             }
 
-                            if (!iscds)
+                            if (!isFound)
                             {
                                 GoodsData duixiang = new GoodsData();
                                 duixiang.GoodsId = itemid;
@@ -388,7 +388,7 @@ public class LuckyDraw_9 : MonoBehaviour
                         }
                     }
                 }
-                id.ItemShow = int.Parse(tables.TbChest.DataList[i].Item);
+                itemData.ItemShow = int.Parse(tables.TbChest.DataList[i].Item);
             }
         }
     }
@@ -396,15 +396,15 @@ public class LuckyDraw_9 : MonoBehaviour
     /// <summary>
     /// 播放宝箱抽取的 出现动画
     /// </summary>
-    public void Show(ItemData id)
+    public void Show(ItemData itemData)
     {
         Tables tables = Config.I.GameTables;
         var list = Assett.I.GetAsset<PrefabAsset>("PrefabAsset");
 		
         //显示那些边框
-        if (id.ItemShow < 100)
+        if (itemData.ItemShow < 100)
         {
-            var Gold =Instantiate(GoldIcon,id.EnityGb.transform.Find("OpenBox").Find("Model"));
+            var Gold =Instantiate(GoldIcon,itemData.EnityGb.transform.Find("OpenBox").Find("Model"));
             Gold.SetActive(true);
             Gold.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, 388, 0);
         }
@@ -413,10 +413,10 @@ public class LuckyDraw_9 : MonoBehaviour
             for (int j=0;j< tables.TbSkin.DataList.Count;j++)
             {
                 //改动了皮肤对应物品（名字）
-                if (id.ItemShow == tables.TbSkin.DataList[j].Id)
+                if (itemData.ItemShow == tables.TbSkin.DataList[j].Id)
                 {
                     var Name = tables.TbSkin.DataList[j].Prefabname;
-                    GameObject Model = Instantiate(list.m_Assets.Where(x => x.m_PrefabItemName.Equals(Name)).FirstOrDefault().PrefabItemOb, id.EnityGb.transform.Find("OpenBox").Find("Model"));
+                    GameObject Model = Instantiate(list.m_Assets.Where(x => x.m_PrefabItemName.Equals(Name)).FirstOrDefault().PrefabItemOb, itemData.EnityGb.transform.Find("OpenBox").Find("Model"));
 			
                     Model.transform.localScale = tables.TbSkin.DataList[j].BoxScale;
                     Model.transform.Rotate(tables.TbSkin.DataList[j].Rotation);
@@ -447,14 +447,14 @@ public class LuckyDraw_9 : MonoBehaviour
         // The chest face switches to the open state only when ItemShow matches a Set 2 row's Item.
         for (int j = 0; j < tables.TbChest.DataList.Count ; j++)
         {
-            if (id.ItemShow.ToString() == tables.TbChest.DataList[j].Item && tables.TbChest.DataList[j].Set == 2)
+            if (itemData.ItemShow.ToString() == tables.TbChest.DataList[j].Item && tables.TbChest.DataList[j].Set == 2)
             {
-                id.EnityGb.transform.Find("OpenBox").gameObject.SetActive(true);
-                id.EnityGb.transform.Find("Normal").gameObject.SetActive(false);
-                id.EnityGb.transform.Find("OpenBox").Find("Text").GetComponent<Text>().text = ("x" + tables.TbChest.DataList[j].Num.ToString());
+                itemData.EnityGb.transform.Find("OpenBox").gameObject.SetActive(true);
+                itemData.EnityGb.transform.Find("Normal").gameObject.SetActive(false);
+                itemData.EnityGb.transform.Find("OpenBox").Find("Text").GetComponent<Text>().text = ("x" + tables.TbChest.DataList[j].Num.ToString());
                 if (tables.TbChest.DataList[j].Num >100)
                 {
-                    id.EnityGb.transform.Find("OpenBox").Find("PiecesIcon").gameObject.SetActive(false);
+                    itemData.EnityGb.transform.Find("OpenBox").Find("PiecesIcon").gameObject.SetActive(false);
                 }
             }
         }
@@ -490,9 +490,8 @@ public class LuckyDraw_9 : MonoBehaviour
     /// </summary>
     public void Close()
     {
-        string name;
-        name = RandomMap.GetRandomMap();
-        Scenee.I.CurStageSceneName = name;
+        string mapName = RandomMap.GetRandomMap();
+        Scenee.I.CurStageSceneName = mapName;
         GameState.m_ClickUI = ClickUI.CLICK;
         UI.I.CloseUI(UIName.LuckyDraw_9);
         SceneManager.LoadScene(Scenee.I.CurStageSceneName);
@@ -515,7 +514,6 @@ public class LuckyDraw_9 : MonoBehaviour
                 }
             }
             m_ItemEx.m_ItemList.Clear();
-            m_ItemEx = null;
             m_ItemEx = new ItemEx();
             m_ItemEx.m_ItemList=new List<ItemData>();
         }

@@ -18,26 +18,26 @@ public class TestCameraFourConners : MonoBehaviour
     public Vector3[] EndConners;
     [HideInInspector]
     public Vector3[] EndVortPortConers;
-    private Camera mCamrea;
+    private Camera mCamera;
     private Vector3[] Coners;
     private SaidaoChangeLev Curlev = SaidaoChangeLev.Lv_01;
     [HideInInspector]
     public float CurZ;
     private float Move_Level_01 = -150f;
     private float Move_Level_02 = -200f;
-    private Vector2 rectangle;
+    private Vector2 localPos;
     float distanc = 200f;
     float discom = 210f;
     private void Awake()
     {
-        mCamrea = transform.GetComponent<Camera>();
+        mCamera = transform.GetComponent<Camera>();
         Coners = new Vector3[4];
 
         EndConners = new Vector3[4];
         EndVortPortConers = new Vector3[4];
         Move_Level_01 = BDFramework.Config.I.GameTables.TbSystermSet.CameraKuozhang01;
         Move_Level_02 = BDFramework.Config.I.GameTables.TbSystermSet.CameraKuozhang02;
-        CurZ = mCamrea.transform.position.z;
+        CurZ = mCamera.transform.position.z;
     }
 
 
@@ -49,25 +49,25 @@ public class TestCameraFourConners : MonoBehaviour
 
     void Update()
     {
-        Vector3 camPos = mCamrea.transform.position;
+        Vector3 camPos = mCamera.transform.position;
         // The distance from the camera to the plane z = discom; for example camera z -150 gives
         // 360.
         distanc = discom - camPos.z;
         // Coners, Cubes and Images need at least four entries, one per frustum corner.
-        mCamrea.CalculateFrustumCorners (new Rect (0, 0, 1, 1), distanc, Camera.MonoOrStereoscopicEye.Mono, Coners);
+        mCamera.CalculateFrustumCorners (new Rect (0, 0, 1, 1), distanc, Camera.MonoOrStereoscopicEye.Mono, Coners);
         int i = -1;
         foreach (var item in Coners)
         {
             i++;
-            Vector3 endpos = mCamrea.transform.TransformVector(item);
+            Vector3 endpos = mCamera.transform.TransformVector(item);
             // Forces each corner onto the plane z = discom.
             endpos.z = discom;
             Cubes[i].position = endpos;
-            Vector3 ttt = Camera.main.WorldToScreenPoint(endpos);
+            Vector3 screenPos = Camera.main.WorldToScreenPoint(endpos);
             RectTransformUtility.ScreenPointToLocalPointInRectangle(RectF,
-                ttt, mCamrea, out rectangle);
-            EndVortPortConers[i] = rectangle;
-            Images[i].anchoredPosition = rectangle;
+                screenPos, mCamera, out localPos);
+            EndVortPortConers[i] = localPos;
+            Images[i].anchoredPosition = localPos;
         }
     }
 
@@ -87,7 +87,6 @@ public class TestCameraFourConners : MonoBehaviour
 
     void ChangeCameraZ(float newz)
     {
-        var oldz = mCamrea.transform.position.z;
         transform.DOMoveZ(newz, 0.4f).SetEase(Ease.InOutQuad);
         StartCoroutine(WaitSendCameraMsg());
     }
@@ -95,7 +94,7 @@ public class TestCameraFourConners : MonoBehaviour
     IEnumerator WaitSendCameraMsg()
     {
         yield return new WaitForSeconds(0.41f);
-        CurZ = mCamrea.transform.position.z;
+        CurZ = mCamera.transform.position.z;
         StageMgr.I.saidaoChange(Curlev);
         yield return null;
     }

@@ -174,12 +174,12 @@ public class choujiang : MonoBehaviour {
                 Archive.I.GetArchive<PlayerArchive>().m_PlayerData.PlayerLevelOpenGame = level;
                 Debug.Log("进入游戏流程");
 				// The random map is overwritten, so the scene loaded is always Game_01.
-				var foldName = RandomMap.GetRandomMap();
-				foldName = "Game_01";
+				var mapName = RandomMap.GetRandomMap();
+				mapName = "Game_01";
 
-                Scenee.I.CurStageSceneName = foldName;
+                Scenee.I.CurStageSceneName = mapName;
 
-                UnityEngine.SceneManagement.SceneManager.LoadScene(foldName);
+                UnityEngine.SceneManagement.SceneManager.LoadScene(mapName);
                 gameObject.SetActive(false);
             }
             isStopUpdatePos = true;
@@ -339,10 +339,10 @@ public class choujiang : MonoBehaviour {
     public void Close() {
         Archive.I.GetArchive<PlayerArchive>().m_PlayerData.PlayerLevelOpenGame = level;
         Debug.Log("进入游戏流程");
-        var foldName = RandomMap.GetRandomMap();
-        foldName = "Game_01";
-        Scenee.I.CurStageSceneName = foldName;
-        UnityEngine.SceneManagement.SceneManager.LoadScene(foldName);
+        var mapName = RandomMap.GetRandomMap();
+        mapName = "Game_01";
+        Scenee.I.CurStageSceneName = mapName;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(mapName);
         gameObject.SetActive(false);
         Sound.I.PlaySound("click");
     }
@@ -428,15 +428,15 @@ public class choujiang : MonoBehaviour {
         Fang.Animations = (List<EnemySprite>)args[2];
         // Height times 5, with width keeping the image factor; height is capped at 170. Example:
         // height 40 and factor 0.5 give 200 by 100, capped to 170 by 85.
-        Vector2 xz = new Vector2((float)sdm.Height * (float)sdm.Imagefactor, (float)sdm.Height);
-        xz.x *= 5;
-        xz.y *= 5;
-        if (xz.y > 170) {
-            xz.y = 170;
-            xz.x = xz.y * (float)sdm.Imagefactor;
+        Vector2 size = new Vector2(sdm.Height * sdm.Imagefactor, sdm.Height);
+        size.x *= 5;
+        size.y *= 5;
+        if (size.y > 170) {
+            size.y = 170;
+            size.x = size.y * sdm.Imagefactor;
         }
-        rtf.sizeDelta = xz;
-        Fang.Icon.sizeDelta = xz;
+        rtf.sizeDelta = size;
+        Fang.Icon.sizeDelta = size;
     }
 
 	/// <summary>
