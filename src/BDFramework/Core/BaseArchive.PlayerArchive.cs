@@ -72,7 +72,7 @@ namespace BDFramework.Core
             m_PlayerData.Weapons = new List<WeaponData>();
             m_PlayerData.Goods = new List<GoodsData>();
             //皮肤装备位置
-            m_PlayerData.PCS = new PlayercCurrentState();
+            m_PlayerData.PCS = new PlayerCurrentState();
             // The equipped ids match the single weapon and skin added below, both 1001.
             m_PlayerData.PCS.SkinID = 1001;
             m_PlayerData.PCS.WeaponID = 1001;

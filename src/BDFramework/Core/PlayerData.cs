@@ -84,7 +84,7 @@ namespace BDFramework.Core
         /// <summary>
         /// 玩家当前装备状态
         /// </summary>
-        public PlayercCurrentState PCS;
+        public PlayerCurrentState PCS;
 
         /// <summary>
         /// 玩家是否开启声音
@@ -186,7 +186,7 @@ namespace BDFramework.Core
     /// <summary>
     /// 玩家当前状态属性
     /// </summary>
-    public class PlayercCurrentState
+    public class PlayerCurrentState
     {
         /// <summary>
         /// 装备的皮肤id
