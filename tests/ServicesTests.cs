@@ -30,11 +30,11 @@ namespace Tests
             var seconds = new List<object>();
             object[] done = null;
             int countdown = 0, loops = 0, removedFired = 0;
-            Timee.I.AddTimer(3, it: InvokeType.BySecond, pt: ParamType.Have, pa2: new object[] { 7 },
-                CompltetdPaEvent: a => done = a, SecondPaEvent: p => seconds.Add(p));
-            Timee.I.AddTimer(2, CompltetdEvent: () => countdown++);
-            Timee.I.AddTimer(1, TimerType.LoopCountDown, CompltetdEvent: () => loops++);
-            Timee.I.RemoveTimer(Timee.I.AddTimer(1, CompltetdEvent: () => removedFired++));
+            Timee.I.AddTimer(3, invokeType: InvokeType.BySecond, paramType: ParamType.Have, pa2: new object[] { 7 },
+                CompletedPaEvent: a => done = a, SecondPaEvent: p => seconds.Add(p));
+            Timee.I.AddTimer(2, CompletedEvent: () => countdown++);
+            Timee.I.AddTimer(1, TimerType.LoopCountDown, CompletedEvent: () => loops++);
+            Timee.I.RemoveTimer(Timee.I.AddTimer(1, CompletedEvent: () => removedFired++));
             // the clock passes each whole second half way through a second of frames
             for (int s = 1; s <= 4; s++)
             {
@@ -61,8 +61,8 @@ namespace Tests
             double t0 = Timee.I.GetCurTime();
             BDCurrentTime.IsNetTime = true;
             int first = 0, chained = 0, loops = 0, loopId = 0;
-            Timee.I.AddTimer(1, CompltetdEvent: () => { first++; Timee.I.AddTimer(1, CompltetdEvent: () => chained++); });
-            loopId = Timee.I.AddTimer(1, TimerType.LoopCountDown, CompltetdEvent: () => { if (++loops == 2) Timee.I.RemoveTimer(loopId); });
+            Timee.I.AddTimer(1, CompletedEvent: () => { first++; Timee.I.AddTimer(1, CompletedEvent: () => chained++); });
+            loopId = Timee.I.AddTimer(1, TimerType.LoopCountDown, CompletedEvent: () => { if (++loops == 2) Timee.I.RemoveTimer(loopId); });
             for (int s = 1; s <= 4; s++)
             {
                 BDCurrentTime.SetCurrentTime(t0 + s * 1000);

@@ -45,7 +45,7 @@ namespace BDFramework
                 }
             }
             // Output is formatted as "<tag>:content", for example tag Tag_UI with content open
-            // gives "<Tag_UI>:open"; TagPrefixi is not used here.
+            // gives "<Tag_UI>:open"; TagPrefix is not used here.
             Debug.Log(string.Format("<{0}>:{1}", tag, content));
 
         }
@@ -90,6 +90,6 @@ namespace BDFramework
         /// <summary>
         /// 打印前缀
         /// </summary>
-        public static string TagPrefixi = ">>>>>>>>>";
+        public static string TagPrefix = ">>>>>>>>>";
     }
 }

@@ -691,12 +691,12 @@ namespace UnityActionCenter
             // is reported as an error rather than ignored.
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
-                // The loop walks a copy of MyAction, so listeners may add or remove listeners on
+                List<IUAction> listeners = SenderPool[key];
+                // The loop walks a copy of listeners, so listeners may add or remove listeners on
                 // this key while it runs; dead entries are collected and removed after the loop.
                 List<UAction> destroyList = new List<UAction>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     // Only exact UAction entries respond; listeners registered under the same key
                     // with arguments or a return value are skipped by this overload.
@@ -722,9 +722,9 @@ namespace UnityActionCenter
                     {
                         // Removes the dead wrapper itself, so a live entry that shares the same
                         // delegate keeps receiving.
-                        MyAction.Remove(destroyList[i]);
+                        listeners.Remove(destroyList[i]);
                     }
-                    if (MyAction.Count == 0)
+                    if (listeners.Count == 0)
                         SenderPool.Remove(key);
                 }
                 destroyList.Clear();
@@ -749,10 +749,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UAction<T>> destroyList = new List<UAction<T>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T>)))
                     {
@@ -774,9 +774,9 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        MyAction.Remove(destroyList[i]);
+                        listeners.Remove(destroyList[i]);
                     }
-                    if (MyAction.Count == 0)
+                    if (listeners.Count == 0)
                         SenderPool.Remove(key);
                 }
                 destroyList.Clear();
@@ -801,10 +801,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UAction<T0, T1>> destroyList = new List<UAction<T0, T1>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T0, T1>)))
                     {
@@ -823,9 +823,9 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        MyAction.Remove(destroyList[i]);
+                        listeners.Remove(destroyList[i]);
                     }
-                    if (MyAction.Count == 0)
+                    if (listeners.Count == 0)
                         SenderPool.Remove(key);
                 }
                 destroyList.Clear();
@@ -850,10 +850,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UAction<T0, T1,T2>> destroyList = new List<UAction<T0, T1, T2>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T0, T1,T2>)))
                     {
@@ -872,9 +872,9 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        MyAction.Remove(destroyList[i]);
+                        listeners.Remove(destroyList[i]);
                     }
-                    if (MyAction.Count == 0)
+                    if (listeners.Count == 0)
                         SenderPool.Remove(key);
                 }
                 destroyList.Clear();
@@ -901,10 +901,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UAction<T0, T1, T2,T3>> destroyList = new List<UAction<T0, T1, T2,T3>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UAction<T0, T1, T2,T3>)))
                     {
@@ -923,9 +923,9 @@ namespace UnityActionCenter
                 {
                     for (int i = destroyList.Count - 1; i >= 0; i--)
                     {
-                        MyAction.Remove(destroyList[i]);
+                        listeners.Remove(destroyList[i]);
                     }
-                    if (MyAction.Count == 0)
+                    if (listeners.Count == 0)
                         SenderPool.Remove(key);
                 }
                 destroyList.Clear();
@@ -951,10 +951,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UFunc<TResult>> destroyList = new List<UFunc<TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<TResult>)))
                     {
@@ -1004,10 +1004,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UFunc<T,TResult>> destroyList = new List<UFunc<T,TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T,TResult>)))
                     {
@@ -1052,10 +1052,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UFunc<T0, T1,TResult>> destroyList = new List<UFunc<T0, T1, TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T0, T1, TResult>)))
                     {
@@ -1101,10 +1101,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UFunc<T0, T1, T2,TResult>> destroyList = new List<UFunc<T0, T1, T2,TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T0, T1, T2,TResult>)))
                     {
@@ -1151,10 +1151,10 @@ namespace UnityActionCenter
             }
             if (SenderPool.ContainsKey(key))
             {
-                List<IUAction> MyAction = SenderPool[key];
+                List<IUAction> listeners = SenderPool[key];
                 List<UFunc<T0, T1, T2,T3,TResult>> destroyList = new List<UFunc<T0, T1, T2,T3,TResult>>();
                 //移去为null的事件
-                foreach (IUAction uActionTemp in MyAction.ToArray())
+                foreach (IUAction uActionTemp in listeners.ToArray())
                 {
                     if (uActionTemp.GetType().Equals(typeof(UFunc<T0, T1, T2,T3, TResult>)))
                     {

@@ -13,14 +13,14 @@ namespace BDFramework.Core
         public override void Init()
         {
             //当天的日期
-            TimeSpan ts1 = DateTime.Today - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            TimeSpan sinceEpoch = DateTime.Today - new DateTime(1970, 1, 1, 0, 0, 0, 0);
             // Today's midnight measured from the epoch, plus one day, in milliseconds, which gives
             // the start of tomorrow. Example: on day 19000 after the epoch this is 19001 ×
             // 86,400,000. DateTime.Today is local time, so this is local midnight counted as if it
             // were UTC.
-            double millions1 = ts1.TotalMilliseconds+(1000*60*60*24);
+            double nextMidnight = sinceEpoch.TotalMilliseconds+(1000*60*60*24);
             m_LoginTimeData = new LoginTimeData();
-            m_LoginTimeData.LastDayOutTime = millions1;
+            m_LoginTimeData.LastDayOutTime = nextMidnight;
             // This is compared against LastDayOutTime on the next load, so it must use the same
             // millisecond scale.
             m_LoginTimeData.CurLoginTime = BDCurrentTime.GetCurrentTime();
@@ -57,9 +57,9 @@ namespace BDFramework.Core
                     // Midnight has passed since the last save. Set the flag and move the boundary
                     // forward to the next midnight.
                     m_LoginTimeData.IsSpanZeroHourInThisLogin = true;
-                    TimeSpan ts1 = DateTime.Today - new DateTime(1970, 1, 1, 0, 0, 0, 0);
-                    double millions1 = ts1.TotalMilliseconds + (1000 * 60 * 60 * 24);
-                    m_LoginTimeData.LastDayOutTime = millions1;
+                    TimeSpan sinceEpoch = DateTime.Today - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                    double nextMidnight = sinceEpoch.TotalMilliseconds + (1000 * 60 * 60 * 24);
+                    m_LoginTimeData.LastDayOutTime = nextMidnight;
                 }
 
             }

@@ -35,12 +35,12 @@ namespace BDFramework.Core
         public void SaveArchive(System.Type type)
         {
             // This must match the loader's path: ArchivePath + type name + ".json".
-            string json = Archive.I.ArchivePath + type.Name + ".json";
+            string filePath = Archive.I.ArchivePath + type.Name + ".json";
             // A directory sitting at the file path is removed so the file can be written. A
             // non-recursive Directory.Delete throws if that directory has contents.
-            if (Directory.Exists(json))
+            if (Directory.Exists(filePath))
             {
-                Directory.Delete(json);
+                Directory.Delete(filePath);
             }
             string s = m_SaveFile.ToJson();
             if (!string.IsNullOrEmpty(s))
@@ -48,26 +48,26 @@ namespace BDFramework.Core
                 // m_SaveFile holds the JSON text as a string value, so ToJson returns it as a
                 // quoted, escaped literal. The copy below keeps everything except the first and
                 // last characters, and the escapes are undone before writing.
-                char[] array2 = s.ToCharArray();
+                char[] chars = s.ToCharArray();
                 // This is two shorter than the source. For example, a 10-character string yields 8
                 // characters.
-                char[] array3 = new char[array2.Length - 2];
-                for (int l = 0; l < array2.Length; l++)
+                char[] unquoted = new char[chars.Length - 2];
+                for (int i = 0; i < chars.Length; i++)
                 {
-                    if (l != 0 && l <= array2.Length - 2)
+                    if (i != 0 && i <= chars.Length - 2)
                     {
-                        array3[l - 1] = array2[l];
+                        unquoted[i - 1] = chars[i];
                     }
                 }
-                StringBuilder stringBuilder2 = new StringBuilder();
+                StringBuilder builder = new StringBuilder();
                 string str;
-                foreach (char a in array3)
+                foreach (char a in unquoted)
                 {
-                    stringBuilder2.Append(a);
+                    builder.Append(a);
                 }
-                str = System.Text.RegularExpressions.Regex.Unescape(stringBuilder2.ToString());
+                str = System.Text.RegularExpressions.Regex.Unescape(builder.ToString());
                 // Replaces the whole file on every save.
-                File.WriteAllText(json, str, Encoding.UTF8);
+                File.WriteAllText(filePath, str, Encoding.UTF8);
                 BDLog.Log(BDLog.Tag_Main, "存档写入数据成功");
             }
         }

@@ -104,12 +104,11 @@ namespace BDFramework.Core
         public T GetArchive<T>() where T : BaseArchive
         {
             // Returns null when the type was never registered.
-            T archive = default(T);
             if (GameArchives.ContainsKey(typeof(T)))
             {
                 return GameArchives[typeof(T)] as T;
             }
-            return archive;
+            return default(T);
         }
 
         /// <summary>
@@ -123,7 +122,7 @@ namespace BDFramework.Core
                 Directory.CreateDirectory(ArchivePath);
             }
             string extension = ".json";
-            string filePath = "";
+            string filePath;
             foreach (KeyValuePair<Type, BaseArchive> item in GameArchives)
             {
                 string name = item.Key.Name;

@@ -46,8 +46,7 @@ namespace BDFramework.Core
             // Expects a root key "AssetPath" holding an array of objects with name, path and type.
             LitJson.JsonData json = Jsonn.I.ReadJsonFromResPath("AssetPath");
 
-            var shares = json["AssetPath"];
-            var Data = shares;
+            var Data = json["AssetPath"];
             for (int i = 0; i < Data.Count; i++)
             {
                 // All three fields must be JSON strings. A numeric value fails LitJson's string
@@ -85,7 +84,7 @@ namespace BDFramework.Core
             for (int i = 0; i < Assets.AssetPaths.Count; i++)
             {
                 
-                ResourceRequest re = null;
+                ResourceRequest re;
                 var asset = this.Assets.AssetPaths[i];
 
                 switch (asset.AssetType)
@@ -211,7 +210,6 @@ namespace BDFramework.Core
                     default:
                         break;
                 }
-                re = null;
             }
         }
 
@@ -231,38 +229,38 @@ namespace BDFramework.Core
         public T GetAsset<T>(string assetName) where T : ScriptableObject
         {
             T t = null;
-            foreach (var Asset in Assets.AssetPaths)
+            foreach (var item in Assets.AssetPaths)
             {
-                if (Asset.AssetName.Equals(assetName))
+                if (item.AssetName.Equals(assetName))
                 {
-                    switch (Asset.AssetType)
+                    switch (item.AssetType)
                     {
                         case AssetTypeEnum.AnimationAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.AnimationAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.AnimationAsset as T;
                             break;
                         case AssetTypeEnum.ConfigAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.ConfigAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.ConfigAsset as T;
                             break;
                         case AssetTypeEnum.MaterialAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.MaterialAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.MaterialAsset as T;
                             break;
                         case AssetTypeEnum.PrefabAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.PrefabAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.PrefabAsset as T;
                             break;
                         case AssetTypeEnum.SoundAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.SoundAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.SoundAsset as T;
                             break;
                         case AssetTypeEnum.SpriteAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.SpriteAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.SpriteAsset as T;
                             break;
                         case AssetTypeEnum.TextureAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.TextureAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.TextureAsset as T;
                             break;
                         case AssetTypeEnum.AtlasAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.AtlasAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.AtlasAsset as T;
                             break;
                         case AssetTypeEnum.NavmeshAsset:
-                            t = Asset.AssetOb as BDFramework.Asset.NavmeshAsset as T;
+                            t = item.AssetOb as BDFramework.Asset.NavmeshAsset as T;
                             break;
                         case AssetTypeEnum.NONE:
                             break;
@@ -281,7 +279,7 @@ namespace BDFramework.Core
         /// Finds the first item with this exact name. Returns null if none matches. The same
         /// applies to the lookups below.
         /// </summary>
-        AnimationClip PrassAnimationAsset(BDFramework.Asset.AnimationAsset at, string obname)
+        AnimationClip ParseAnimationAsset(BDFramework.Asset.AnimationAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -293,7 +291,7 @@ namespace BDFramework.Core
             return null;
         }
 
-        string PrassConfigAsset(BDFramework.Asset.ConfigAsset at, string obname)
+        string ParseConfigAsset(BDFramework.Asset.ConfigAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -305,7 +303,7 @@ namespace BDFramework.Core
             return null;
         }
 
-        Material PrassMaterialAsset(BDFramework.Asset.MaterialAsset at, string obname)
+        Material ParseMaterialAsset(BDFramework.Asset.MaterialAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -321,7 +319,7 @@ namespace BDFramework.Core
         /// Returns a new scene instance on each call, and the caller is responsible for destroying
         /// it.
         /// </summary>
-        GameObject PrassPrefabAsset(BDFramework.Asset.PrefabAsset at, string obname)
+        GameObject ParsePrefabAsset(BDFramework.Asset.PrefabAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -333,7 +331,7 @@ namespace BDFramework.Core
             return null;
         }
 
-        AudioClip PrassSoundAsset(BDFramework.Asset.SoundAsset at, string obname)
+        AudioClip ParseSoundAsset(BDFramework.Asset.SoundAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -345,7 +343,7 @@ namespace BDFramework.Core
             return null;
         }
 
-        Sprite PrassSpriteAsset(BDFramework.Asset.SpriteAsset at, string obname)
+        Sprite ParseSpriteAsset(BDFramework.Asset.SpriteAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -357,7 +355,7 @@ namespace BDFramework.Core
             }
             return null;
         }
-        Texture2D PrassTextureAsset(BDFramework.Asset.TextureAsset at, string obname)
+        Texture2D ParseTextureAsset(BDFramework.Asset.TextureAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -370,7 +368,7 @@ namespace BDFramework.Core
             return null;
         }
 
-        UnityEngine.U2D.SpriteAtlas PrassAtlasAsset(BDFramework.Asset.AtlasAsset at, string obname)
+        UnityEngine.U2D.SpriteAtlas ParseAtlasAsset(BDFramework.Asset.AtlasAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {
@@ -383,7 +381,7 @@ namespace BDFramework.Core
             }
             return null;
         }
-        UnityEngine.AI.NavMeshData PrassNavmeshAsset(BDFramework.Asset.NavmeshAsset at, string obname)
+        UnityEngine.AI.NavMeshData ParseNavmeshAsset(BDFramework.Asset.NavmeshAsset at, string obname)
         {
             foreach (var item in at.m_Assets)
             {

@@ -69,10 +69,10 @@ namespace BDFramework.Core
         public void Init()
         {
             // TbStage.Get(i) is called with the list index, so stage ids must run 0..Count-1.
-            var conut = this.GameTables.TbStage.DataList.Count;
+            var count = this.GameTables.TbStage.DataList.Count;
 
             //所有关卡配置赋值到管理器
-            for (int i = 0; i < conut; i++)
+            for (int i = 0; i < count; i++)
             {
                 AllStages.Add(new StageData()
                 {
@@ -90,17 +90,17 @@ namespace BDFramework.Core
                 });
             }
 
-            PlayerArchive playerData = Archive.I.GetArchive<PlayerArchive>();
+            PlayerArchive playerArchive = Archive.I.GetArchive<PlayerArchive>();
             // StageId 0 means nothing is cleared and the current stage is the first.
-            if (playerData.m_PlayerData.StageId == 0)
+            if (playerArchive.m_PlayerData.StageId == 0)
             {
-                CurStage = AllStages[playerData.m_PlayerData.StageId];
+                CurStage = AllStages[playerArchive.m_PlayerData.StageId];
             }
             else
             {
                 // Marks stages 0..StageId-1 as cleared. For example, StageId 3 marks 0, 1 and 2,
                 // and stage 3 becomes current.
-                for (int i = 0; i < playerData.m_PlayerData.StageId; i++)
+                for (int i = 0; i < playerArchive.m_PlayerData.StageId; i++)
                 {
                     if (AllStages[i].Config.id == i)
                     {
@@ -108,7 +108,7 @@ namespace BDFramework.Core
                     }
                 }
                 // StageId must be below AllStages.Count, otherwise the indexer throws.
-                CurStage = AllStages[playerData.m_PlayerData.StageId];
+                CurStage = AllStages[playerArchive.m_PlayerData.StageId];
                 Debug.Log(">>>>：GameConfig Init()");
             }
                 
@@ -119,26 +119,26 @@ namespace BDFramework.Core
         /// </summary>
         public void UpdateNextStage(bool win)
         {
-            PlayerArchive playerData = Archive.I.GetArchive<PlayerArchive>();
+            PlayerArchive playerArchive = Archive.I.GetArchive<PlayerArchive>();
 
             if (win)
             {
                 // Changed in memory only. GameArchive writes it when the app loses focus.
-                playerData.m_PlayerData.StageId++;
+                playerArchive.m_PlayerData.StageId++;
                 // Caps at 2500, so after the last win the same stage stays current. AllStages
                 // needs an entry at index 2500.
-                if (playerData.m_PlayerData.StageId > 2500)
+                if (playerArchive.m_PlayerData.StageId > 2500)
                 {
-                    playerData.m_PlayerData.StageId = 2500;
+                    playerArchive.m_PlayerData.StageId = 2500;
                 }
-                for (int i = 0; i < playerData.m_PlayerData.StageId; i++)
+                for (int i = 0; i < playerArchive.m_PlayerData.StageId; i++)
                 {
                     if (AllStages[i].Config.id == i)
                     {
                         AllStages[i].TongGuan = true;
                     }
                 }
-                CurStage = AllStages[playerData.m_PlayerData.StageId];
+                CurStage = AllStages[playerArchive.m_PlayerData.StageId];
             }
             else
             {

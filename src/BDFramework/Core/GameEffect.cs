@@ -33,7 +33,7 @@ namespace BDFramework.Core
 
             public int EffectId;
             public int EffectConfigId;
-            public Transform Partent;
+            public Transform Parent;
             public GameObject Effect;
             public float StartTime;
             public float EndTime;
@@ -68,12 +68,12 @@ namespace BDFramework.Core
                 // Walks backwards so RemoveAt does not skip the next element.
                 for (int i = CurEffects.Count - 1; i >= 0; --i)
                 {
-                    var enm = CurEffects[i];
-                    if (enm.EndTime < Time.time)
+                    var effect = CurEffects[i];
+                    if (effect.EndTime < Time.time)
                     {
                         // Expired effects are gathered first and destroyed after the scan, keeping
                         // CurEffects stable during iteration.
-                        disEffects.Add(enm);
+                        disEffects.Add(effect);
                         CurEffects.RemoveAt(i);
                     }
                 }
@@ -81,8 +81,8 @@ namespace BDFramework.Core
                 {
                     for (int i = disEffects.Count - 1; i >= 0; --i)
                     {
-                        var ive = disEffects[i];
-                        RemoveEffect(ive);
+                        var effect = disEffects[i];
+                        RemoveEffect(effect);
                         disEffects.RemoveAt(i);
                     }
                 }
@@ -101,16 +101,16 @@ namespace BDFramework.Core
         }
 
         #region Effect 特效
-        public void Play(int effectConfigId, Transform partent)
+        public void Play(int effectConfigId, Transform parent)
         {
-            Play(effectConfigId, partent, Vector3.zero);
+            Play(effectConfigId, parent, Vector3.zero);
 
         }
         /// <summary>
         /// A pos of exactly Vector3.zero means "use the configured position", so an effect can
         /// never be placed at the origin through this argument.
         /// </summary>
-        public void Play(int effectConfigId, Transform partent, Vector3 pos)
+        public void Play(int effectConfigId, Transform parent, Vector3 pos)
         {
 
             Have = false;
@@ -129,15 +129,15 @@ namespace BDFramework.Core
                 BDLog.Log(BDLog.Tag_Main, "请求播放的特效没有找到配置id！！！");
                 return;
             }
-            var effectAsst = m_Asset.m_Assets.Where(x => x.m_PrefabItemName.Equals(CurItem.Prefabname)).FirstOrDefault();
-            if (effectAsst == null)
+            var effectAsset = m_Asset.m_Assets.Where(x => x.m_PrefabItemName.Equals(CurItem.Prefabname)).FirstOrDefault();
+            if (effectAsset == null)
             {
                 BDLog.Log(BDLog.Tag_Main, "配置的特效再PrefabAsset没找到！！！");
                 return;
             }
 
             EffectEX ex = new EffectEX();
-            var gb = GameObject.Instantiate(effectAsst.PrefabItemOb, partent);
+            var gb = GameObject.Instantiate(effectAsset.PrefabItemOb, parent);
             // Worldorlocal 0 places the effect in world space, any other value positions it
             // relative to the parent.
             if (CurItem.Worldorlocal == 0)
@@ -184,16 +184,15 @@ namespace BDFramework.Core
                 EffectEX rmEx = null;
                 for (int i = CurEffects.Count - 1; i >= 0; --i)
                 {
-                    var enm = CurEffects[i];
-                    if (enm.EffectId == effectid)
+                    var effect = CurEffects[i];
+                    if (effect.EffectId == effectid)
                     {
-                        rmEx = enm;
+                        rmEx = effect;
                         CurEffects.RemoveAt(i);
                     }
                 }
                 rmEx.Effect.SetActive(false);
                 Destroy(rmEx.Effect.gameObject);
-                rmEx = null;
             }
         }
         /// <summary>
@@ -204,7 +203,6 @@ namespace BDFramework.Core
         {
             ex.Effect.SetActive(false);
             Destroy(ex.Effect.gameObject);
-            ex = null;
         }
         #endregion
     }

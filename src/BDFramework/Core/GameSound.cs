@@ -19,9 +19,9 @@ namespace BDFramework.Core
         private List<Asset.SoundItem> AllClips;
         private List<Asset.SoundItem> SingalPlay;
         private List<Asset.SoundItem> LoopPlay;
-        private AudioSource[] AudioSoureces;
+        private AudioSource[] AudioSources;
         private bool IsMuteSound;
-        private float Volumse;
+        private float Volume;
         /// <summary>
         /// Expects at least two AudioSource components on this object: index 0 for looping music,
         /// index 1 for one-shot sounds.
@@ -29,15 +29,15 @@ namespace BDFramework.Core
         private void Awake()
         {
             Sound.I = this;
-            AudioSoureces = GetComponents<AudioSource>();
-            MusicAudioPlay = AudioSoureces[0];
-            SoundAudioPlay = AudioSoureces[1];
+            AudioSources = GetComponents<AudioSource>();
+            MusicAudioPlay = AudioSources[0];
+            SoundAudioPlay = AudioSources[1];
             SingalPlay = new List<SoundItem>();
             LoopPlay = new List<SoundItem>();
             AllClips = new List<SoundItem>();
             IsMuteSound = false;
             // Default volume, restored on unmute.
-            Volumse = 0.8f;
+            Volume = 0.8f;
         }
         private void Start()
         {
@@ -54,17 +54,17 @@ namespace BDFramework.Core
             {
                 for (int i = SingalPlay.Count - 1; i >= 0; --i)
                 {
-                    var cp = SingalPlay[i];
+                    var sound = SingalPlay[i];
                     // Looping items go to the music source and replace the current track.
-                    if (cp.Loop)
+                    if (sound.Loop)
                     {
-                        MusicAudioPlay.clip = cp.SoundtemOb;
+                        MusicAudioPlay.clip = sound.SoundtemOb;
                         MusicAudioPlay.Play();
                         SingalPlay.RemoveAt(i);
                     }
                     else
                     {
-                        SoundAudioPlay.clip = cp.SoundtemOb;
+                        SoundAudioPlay.clip = sound.SoundtemOb;
                         SoundAudioPlay.Play();
                         SingalPlay.RemoveAt(i);
                     }
@@ -101,9 +101,9 @@ namespace BDFramework.Core
         public void MuteGameSound(bool mute)
         {
             IsMuteSound = mute;
-            Volumse = mute ? 0f : 0.8f;
-            MusicAudioPlay.volume = Volumse;
-            SoundAudioPlay.volume = Volumse;
+            Volume = mute ? 0f : 0.8f;
+            MusicAudioPlay.volume = Volume;
+            SoundAudioPlay.volume = Volume;
         }
     }
 }

@@ -80,38 +80,38 @@ namespace BDFramework.Core
                 CurTime += Time.deltaTime;
                 foreach (var item in new List<KeyValuePair<int, BDTimer>>(TimeDic))
                 {
-                    var Item = item.Value;
+                    var timer = item.Value;
                     if (!TimeDic.ContainsKey(item.Key))
                         continue;
-                    if (CtTime >= Item.EndTimer)
+                    if (CtTime >= timer.EndTimer)
                     {
-                        Item.StartConunt = false;
+                        timer.StartCount = false;
                         // BySecond timers fire one last tick and then the completion callback when
                         // they end.
-                        if (Item.mInvokeType == InvokeType.BySecond)//倒数每秒回调一次 时间结束回调一次
+                        if (timer.mInvokeType == InvokeType.BySecond)//倒数每秒回调一次 时间结束回调一次
                         {
-                            ExcuteSecondEvent(Item);
-                            ExcuteEvent(Item);
+                            ExcuteSecondEvent(timer);
+                            ExcuteEvent(timer);
                         }
                         else
                         {
-                            ExcuteEvent(Item);
+                            ExcuteEvent(timer);
                         }
 
                         // Loop countdowns are re-armed with a fresh end time; all other types are
                         // dropped after firing.
-                        if (Item.mTimerType != TimerType.LoopCountDown)
-                            PreRemoves.Add(Item);
+                        if (timer.mTimerType != TimerType.LoopCountDown)
+                            PreRemoves.Add(timer);
                         else if (TimeDic.ContainsKey(item.Key))
-                            LoopTimers.Add(Item);
+                            LoopTimers.Add(timer);
                     }
                     else
                     {
                         if (CurTime - LastTime >= duation)//倒数每秒回调一次 时间间隔回调
                         {
-                            if (Item.mInvokeType == InvokeType.BySecond)
+                            if (timer.mInvokeType == InvokeType.BySecond)
                             {
-                                ExcuteSecondEvent(Item);
+                                ExcuteSecondEvent(timer);
                             }
                         }
                     }
@@ -146,18 +146,18 @@ namespace BDFramework.Core
         /// <param name="invokeType">  //2时间到之后执行 3倒数每秒回调一次 时间间隔回调 默认 0  </param>
         /// <param name="paramType">  //有无带参 0 无带参 1 有带参 默认 0</param>
         /// <param name="pa2">  //带参...（带参 下面无效）...</param>
-        /// <param name="CompltetdEvent">  //倒数执行回调</param>
-        /// <param name="CompltetdPaEvent">  //倒数结束 带参数执行回调</param>
+        /// <param name="CompletedEvent">  //倒数执行回调</param>
+        /// <param name="CompletedPaEvent">  //倒数结束 带参数执行回调</param>
         /// <param name="SecondEvent">  //倒数每秒回调</param>
         /// <param name="SecondPaEvent">  //倒数每秒回调 带参数回调</param>
         /// <returns></returns>
         public int AddTimer(int length,
-                                TimerType tt = TimerType.CountDown,
-                                     InvokeType it = InvokeType.Complete,
-                                    ParamType pt = ParamType.None,
+                                TimerType timerType = TimerType.CountDown,
+                                     InvokeType invokeType = InvokeType.Complete,
+                                    ParamType paramType = ParamType.None,
                                     object[] pa2 = null,
-                                     UnityAction CompltetdEvent = null,
-                                   UnityAction<object[]> CompltetdPaEvent = null,
+                                     UnityAction CompletedEvent = null,
+                                   UnityAction<object[]> CompletedPaEvent = null,
                                      UnityAction SecondEvent = null,
                                     UnityAction<object> SecondPaEvent = null)
         {
@@ -168,19 +168,19 @@ namespace BDFramework.Core
             BDTimer time = new BDTimer()
             {
                 TimeId = TimeId,
-                mTimerType = tt,
-                mInvokeType = it,
-                mParamType = pt,
+                mTimerType = timerType,
+                mInvokeType = invokeType,
+                mParamType = paramType,
                 StartTimer = startTimer,
                 EndTimer = length * 1000 + startTimer,
                 LenthV = length,
                 parameter = pa2 == null ? null : pa2[0],
                 parameters = pa2,
-                CompltetdEvent = CompltetdEvent,
-                CompltetdPaEvent = CompltetdPaEvent,
+                CompletedEvent = CompletedEvent,
+                CompletedPaEvent = CompletedPaEvent,
                 SecondEvent = SecondEvent,
                 SecondPaEvent = SecondPaEvent,
-                StartConunt = true,
+                StartCount = true,
             };
             TimeDic[TimeId] = time;
             return TimeId;
@@ -190,7 +190,7 @@ namespace BDFramework.Core
             B.StartTimer = BDCurrentTime.GetCurrentTime();
             // Starts a new full-length period from now, not from the old end time.
             B.EndTimer = B.LenthV * 1000d + B.StartTimer;
-            B.StartConunt = true;
+            B.StartCount = true;
             TimeDic[B.TimeId] = B;
         }
         public void RemoveTimer(int timeId)
@@ -226,9 +226,9 @@ namespace BDFramework.Core
         public void ExcuteEvent(BDTimer B)
         {
             if (B.mParamType == ParamType.Have)
-                B.CompltetdPaEvent(B.parameters);
+                B.CompletedPaEvent(B.parameters);
             else
-                B.CompltetdEvent();
+                B.CompletedEvent();
         }
         /// <summary>
         /// 生成字典

@@ -110,8 +110,8 @@ namespace BDFramework.Core
         /// </summary>
         private void LoadUI()
         {
-            PrefabAsset cfg = Assett.I.GetAsset<PrefabAsset>("UIAsset");
-            foreach (var item in cfg.m_Assets)
+            PrefabAsset uiAsset = Assett.I.GetAsset<PrefabAsset>("UIAsset");
+            foreach (var item in uiAsset.m_Assets)
             {
                 if (item.m_PrefabItemName.Equals("SplashUIPanel"))
                 {

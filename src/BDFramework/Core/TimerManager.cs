@@ -47,18 +47,18 @@ namespace BDFramework.Core
         //回调参数
         public System.Object parameter;
         /// <summary>
-        /// The array type matches CompltetdPaEvent; the single object matches SecondPaEvent.
+        /// The array type matches CompletedPaEvent; the single object matches SecondPaEvent.
         /// </summary>
         public System.Object[] parameters;
         //事件回调
-        public UnityAction CompltetdEvent;
-        public UnityAction<System.Object[]> CompltetdPaEvent;
+        public UnityAction CompletedEvent;
+        public UnityAction<System.Object[]> CompletedPaEvent;
         public UnityAction SecondEvent;
         public UnityAction<System.Object> SecondPaEvent;
         /// <summary>
         /// A bool field defaults to false.
         /// </summary>
-        public Boolean StartConunt;
+        public Boolean StartCount;
     }
 
 }
